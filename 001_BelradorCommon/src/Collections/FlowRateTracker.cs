@@ -1,0 +1,59 @@
+using System.Linq;
+
+namespace Belrador.Common.Collections
+{
+    public class FlowRateTracker : FixedConcurrentQueue<FlowRateItem>
+    {
+        private double _CanisterVolume = 0;
+        private FixedConcurrentQueue<double> _FlowRates;
+        private double _Atmosphere = 0;
+
+        /// <summary>
+        /// Readings and computed flow rates share the same capacity. The atmosphere must use the
+        /// same pressure unit as the queued values.
+        /// </summary>
+        public FlowRateTracker(int size, double canisterVolume, double atmosphere = 14.7) : base(size)
+        {
+            this._CanisterVolume = canisterVolume;
+            this._FlowRates = new FixedConcurrentQueue<double>(size);
+            this._Atmosphere = atmosphere;
+        }
+
+        public double FlowRate
+        {
+            get
+            {
+                // Average on an empty sequence throws, but FlowRates stays empty only until the
+                // first Enqueue.
+                return _FlowRates.Average();
+            }
+        }
+
+        public override void Enqueue(FlowRateItem obj)
+        {
+            base.Enqueue(obj);
+            // The flow is recomputed after every enqueue, so each new rate covers the whole window
+            // currently held.
+            this.CalculateFlowRate();
+        }
+
+        #region private functions
+
+        private void CalculateFlowRate()
+        {
+            // The pressure change runs from the oldest to the newest reading still in the window.
+            double pDiff = this.Last().Value - this.First().Value;
+
+            double time = this.Last().DT.Subtract(this.First().DT).TotalSeconds;
+
+            // (ΔP/atm)·V gives a volume at atmosphere, and 60/seconds makes it per minute. For
+            // example ΔP 1.47 at atm 14.7 with V 6 over 30 s gives 0.6·2 = 1.2. With only one item
+            // the time is 0, so the result is infinity or NaN.
+            double flowRate = ((pDiff / _Atmosphere) * _CanisterVolume) * (60 / time);
+
+            _FlowRates.Enqueue(flowRate);
+        }
+
+        #endregion private functions
+    }
+}

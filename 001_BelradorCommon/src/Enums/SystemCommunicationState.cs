@@ -1,0 +1,12 @@
+namespace Belrador.Common.Enums
+{
+    /// <summary>
+    /// Tells whether no links, some links or all links are communicating.
+    /// </summary>
+    public enum SystemCommunicationState
+    {
+        None,
+        Partial,
+        Full
+    }
+}

@@ -1,0 +1,10 @@
+namespace Belrador.Common.Enums
+{
+    public enum TimeUnitOfMeasure
+    {
+        None,
+        Minute,
+        Hour,
+        Day
+    }
+}

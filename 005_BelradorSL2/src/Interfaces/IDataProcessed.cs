@@ -1,0 +1,7 @@
+namespace Belrador.SL2.Interfaces
+{
+  internal interface IDataProcessed
+  {
+    bool IsDataProcessed { get; }
+  }
+}

@@ -1,0 +1,12 @@
+namespace Belrador.SL2.Interfaces
+{
+    /// <summary>
+    /// Read-only on/off state of the two virtual solenoids.
+    /// </summary>
+    internal interface IVirtualSolenoids
+    {
+        bool VirtualSolenoid1 { get; }
+
+        bool VirtualSolenoid2 { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using Belrador.SL2.Models.Base;
+using Belrador.SLX.Events;
+using Prism.Events;
+
+namespace Belrador.SL2.Models
+{
+    internal class Setpoint : ComponentValue<SetpointOutEvent, SetpointOutEventArgs, int>
+    {
+        public Setpoint(IEventAggregator eventAggregator, byte boardNumber, string key, string name) : base(eventAggregator, boardNumber, key, name)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TalreBex;
+
+/// <summary>
+/// Interaction logic for App.xaml
+/// </summary>
+public partial class App
+{
+}

@@ -1,0 +1,9 @@
+namespace TalreBex.Infrastructure.Enums
+{
+    public enum ProcessType
+    {
+        Cleaning,
+        HiVacOnOff,
+        LeakCheck
+    }
+}

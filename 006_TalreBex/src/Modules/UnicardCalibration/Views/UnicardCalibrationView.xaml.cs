@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+
+namespace TalreBex.Modules.UnicardCalibration.Views;
+
+/// <summary>
+/// Interaction logic for UnicardCalibrationView.xaml
+/// </summary>
+public partial class UnicardCalibrationView
+{
+    /// <summary>
+    /// This view only loads its XAML, which declares an empty grid.
+    /// </summary>
+    public UnicardCalibrationView()
+    {
+        InitializeComponent();
+    }
+}

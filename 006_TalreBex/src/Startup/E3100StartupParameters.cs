@@ -15,5 +15,7 @@ namespace TalreBex.Startup
         public IOvenControllers OvenControllers { get; set; }
 
         public I3100Comports E3100Comports { get; set; }
+
+        public TalreBex.Infrastructure.Enums.E3100Configuration E3100Configuration { get; set; }
     }
 }

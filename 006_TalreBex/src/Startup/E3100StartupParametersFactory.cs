@@ -41,6 +41,7 @@ namespace TalreBex.Startup
             {
                 E3100Comports = e3100Comports,
                 OvenControllers = ovenControllers,
+                E3100Configuration = config.E3100Configuration,
                 Configuration = configViewModel,     
                 Paths = Paths.Current, 
                 IsTestMode = isTestMode

@@ -14,5 +14,6 @@ namespace TalreBex.Startup
         I3100Comports E3100Comports { get; }
         IUnicardControllerParameters E3100ControllerParameters { get; }
         IOvenControllers OvenControllers { get; }
+        TalreBex.Infrastructure.Enums.E3100Configuration E3100Configuration { get; }
     }
 }

@@ -41,6 +41,8 @@ namespace TalreBex.Models.Core
 
         public BelradorCommand ClearErrorCommand { get; private set; }
 
+        internal E3100Configuration E3100Configuration => _StartupParameters.E3100Configuration;
+
         #endregion
 
         #region Constructor

@@ -1,22 +1,10 @@
-using Belrador.MVVM.Commands;
-
 namespace Belrador.MVVM.Modules.FileCommands
 {
     /// <summary>
-    /// The file commands a file view binds to.
+    /// Marks a view model that offers the file commands (IOViewModelBase). No caller reads it
+    /// through this interface, so it declares no members.
     /// </summary>
     public interface IFileCommands
     {
-        BelradorCommand LoadCommand { get; }
-
-        BelradorCommand LoadDefaultCommand { get; }
-
-        BelradorCommand NewFileCommand { get; }
-
-        BelradorCommand SaveCommand { get; }
-
-        BelradorCommand SaveDefaultCommand { get; }
-
-        BelradorCommand SaveToCurrentFileCommand { get; }
     }
 }

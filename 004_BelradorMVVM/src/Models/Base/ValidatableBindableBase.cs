@@ -14,8 +14,8 @@ namespace Belrador.MVVM.Models.Base
     /// (for example [Range]) and reports the failures through <see cref="INotifyDataErrorInfo"/>.
     /// A property is validated whenever its change is raised or on request. While invalid range
     /// values are prevented, a property that is out of its [Range] is set to the nearest bound
-    /// instead of being reported. It names no WPF type, so file view models
-    /// built on it run without a window.
+    /// instead of being reported. It names no WPF type, so file view models built on it run
+    /// without a window.
     /// </summary>
     public abstract class ValidatableBindableBase : BindableBase, INotifyDataErrorInfo
     {

@@ -1,0 +1,44 @@
+using System;
+using Prism.Mvvm;
+
+namespace Belrador.Common.Modules.Navigation.TabControl.Item
+{
+    /// <summary>
+    /// One tab: its view, header and the view model shown in it.
+    /// </summary>
+    public class TabItemViewModel : BindableBase
+    {
+        #region Private Fields
+
+        private bool _IsSelected;
+
+        #endregion Private Fields
+
+        #region Constructor
+
+        public TabItemViewModel(Enum view, string header, object viewModel)
+        {
+            View = view;
+            Header = header;
+            ViewModel = viewModel;
+        }
+
+        #endregion Constructor
+
+        #region Properties
+
+        public Enum View { get; }
+
+        public string Header { get; }
+
+        public object ViewModel { get; }
+
+        public bool IsSelected
+        {
+            get => _IsSelected;
+            set => SetProperty(ref _IsSelected, value);
+        }
+
+        #endregion Properties
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using Belrador.Common.Modules.Navigation.TopNavBar.Button;
+using Belrador.Common.Modules.Navigation.TopNavBar.Enums;
+
+namespace Belrador.Common.Modules.Navigation.TopNavBar.Map
+{
+    /// <summary>
+    /// The top navigation buttons in the order they are registered.
+    /// </summary>
+    public abstract class TopNavBarMapBase<TView> where TView : struct, Enum
+    {
+        #region Private Fields
+
+        private readonly List<TopNavButton<TView>> _Buttons = new List<TopNavButton<TView>>();
+
+        #endregion Private Fields
+
+        #region Properties
+
+        public IReadOnlyList<TopNavButton<TView>> Buttons => _Buttons;
+
+        #endregion Properties
+
+        #region Protected Methods
+
+        /// <summary>
+        /// A button that shows a view.
+        /// </summary>
+        protected void RegisterButtonToView(TopNavButtonType type, TView view, string text, object icon, bool isDefaultSelected, bool isViewSelectedByLeftNav)
+        {
+            _Buttons.Add(new TopNavButton<TView>(type, view, text, icon, isDefaultSelected, isViewSelectedByLeftNav));
+        }
+
+        /// <summary>
+        /// A button without a view of its own.
+        /// </summary>
+        protected void RegisterButton(TopNavButtonType type, string text, object icon, bool isDefaultSelected, bool isViewSelectedByLeftNav)
+        {
+            _Buttons.Add(new TopNavButton<TView>(type, null, text, icon, isDefaultSelected, isViewSelectedByLeftNav));
+        }
+
+        #endregion Protected Methods
+    }
+}

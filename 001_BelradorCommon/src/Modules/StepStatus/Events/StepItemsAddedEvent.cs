@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Belrador.Common.Modules.StepStatus.Models;
+using Belrador.MVVM.Events;
+using Prism.Events;
+
+namespace Belrador.Common.Modules.StepStatus.Events
+{
+    /// <summary>
+    /// Hands a process's step list to the step display.
+    /// </summary>
+    public class StepItemsAddedEvent : PubSubEvent<StepItemsAddedEventArgs>
+    {
+    }
+
+    /// <summary>
+    /// The step items, and the index of the item shown as current at first.
+    /// </summary>
+    public class StepItemsAddedEventArgs : GenericChangedEventArgs<IEnumerable<StepItem>>
+    {
+        public StepItemsAddedEventArgs(IEnumerable<StepItem> stepItems, int selectedIndex)
+            : base(stepItems)
+        {
+            SelectedIndex = selectedIndex;
+        }
+
+        public int SelectedIndex { get; }
+    }
+}

@@ -2,7 +2,7 @@ using System;
 
 namespace Belrador.Common.DTO
 {
-    public sealed class BelradorDataObjectParameters<T> : IBelradorDataObjectParameters<T>
+    public sealed class BelradorDataObjectParameters<T> : IBelradorDataObjectParameters<T>, IBelradorDataObjectFactory<T>
     {
         public string Type { get; set; }
         public string Name { get; set; }

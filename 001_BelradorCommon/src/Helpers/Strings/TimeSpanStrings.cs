@@ -5,7 +5,7 @@ namespace Belrador.Common.Helpers.Strings
     /// <summary>
     /// Text forms of time spans shown on the status bar.
     /// </summary>
-    public static class TimeSpanStrings
+    internal static class TimeSpanStrings
     {
         /// <summary>
         /// Hours, minutes and seconds; days are not shown, so hours wrap past 24.

@@ -14,7 +14,7 @@ namespace Belrador.SL2
 	/// <summary>
 	/// Combines the link state of several boards into one state and one published event.
 	/// </summary>
-	internal class MultiUnicardCommunication : EventAggregatorBase, ICommunication, IRefreshable, IDisposable
+	internal class MultiUnicardCommunication : EventAggregatorBase, ICommunication, INotifyCommunicationChanged, IRefreshable, IDisposable
 	{
 		private List<IUnicardCommunicationEvents> _Unicards = new List<IUnicardCommunicationEvents>();
 		public MultiUnicardCommunication(IEventAggregator eventAggregator) : base(eventAggregator)

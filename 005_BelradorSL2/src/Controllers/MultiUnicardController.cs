@@ -1,4 +1,3 @@
-using Belrador.SL2.Global;
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models;
 using Belrador.SL2.Models.Base;
@@ -11,7 +10,7 @@ using System.Threading;
 
 namespace Belrador.SL2.Controllers
 {
-    public abstract class MultiUnicardController : Belrador.MVVM.Models.Base.EventAggregatorBase, IDisposable, IUnicardController
+    public abstract class MultiUnicardController : Belrador.MVVM.Models.Base.EventAggregatorBase, IDisposable, IUnicardController, IUnicardComponents, IUnicardDataEvents
     {
         // ***** Fields
 

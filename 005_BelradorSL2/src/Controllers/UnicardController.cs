@@ -23,7 +23,7 @@ namespace Belrador.SL2.Controllers
     /// updates the communication state, then writes the next output frame. Subclasses configure
     /// components and call Start and Stop.
     /// </summary>
-    public abstract class UnicardController : IUnicardController, IDisposable
+    public abstract class UnicardController : IUnicardController, IUnicardComponents, IUnicardDataEvents, IUnicardCommunicationEvents, IDisposable
     {
         private Dictionary<string, ICalibration<double>> _AnalogIns;
         private Dictionary<string, IComponentSetValue<byte>> _AnalogOuts;

@@ -1,7 +1,8 @@
 namespace Belrador.SL2.Enums
 {
     /// <summary>
-    /// Indicates the Types of all the aux streams
+    /// Indicates the Types of all the aux streams. Numeric values are set explicitly, so stored or
+    /// transmitted values remain stable if members are reordered.
     /// </summary>
     public enum TemperatureZoneTypes : byte
     {
@@ -23,12 +24,22 @@ namespace Belrador.SL2.Enums
         /// <summary>
         /// PID
         /// </summary>
-        Pid = 3
+        Pid = 3,
+
+        /// <summary>
+        /// TEC fan
+        /// </summary>
+        TECFan = 4,
+
+        /// <summary>
+        /// Oven
+        /// </summary>
+        Oven = 5
     }
 
     /// <summary>
-    /// Maps each zone type to its display text; any value outside the four defined members, such as
-    /// a cast byte of 4, yields "Error".
+    /// Maps each zone type to its display text; any value outside the six defined members, such as
+    /// a cast byte of 6, yields "Error".
     /// </summary>
     public static class TemperatureZoneTypesExtensions
     {
@@ -44,6 +55,10 @@ namespace Belrador.SL2.Enums
                     return "Valve";
                 case TemperatureZoneTypes.Pid:
                     return "Pid";
+                case TemperatureZoneTypes.TECFan:
+                    return "TEC Fan";
+                case TemperatureZoneTypes.Oven:
+                    return "Oven";
                 default:
                     return "Error";
             }

@@ -19,8 +19,4 @@ namespace Belrador.SL2.Interfaces
 
     ICalibrationSetValues<double> AnalogIn6 { get; }
   }
-
-  internal interface IVirtualAnalogIns : IGroupController
-  {
-  }
 }

@@ -19,8 +19,4 @@ namespace Belrador.SL2.Interfaces
 
     IComponentSetValue<byte> AnalogOut6 { get; }
   }
-
-  internal interface IVirtualAnalogOuts : IGroupController
-  {
-  }
 }

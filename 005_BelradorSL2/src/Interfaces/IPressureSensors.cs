@@ -12,8 +12,4 @@ namespace Belrador.SL2.Interfaces
 
     ICalibrationSetValues<double> PressureSensors2 { get; }
   }
-
-  internal interface IVirtualPressureSensors : IGroupController
-  {
-  }
 }

@@ -13,8 +13,4 @@ namespace Belrador.SL2.Interfaces
 
     bool Solenoid4 { get; }
   }
-
-  internal interface IVirtualSolenoids : IGroupController
-  {
-  }
 }

@@ -5,7 +5,7 @@ namespace Belrador.SL2.Interfaces
     /// </summary>
     internal interface IUnicardDataEvents
         : INotifyDataReceived,
-        INotifyDataProcessed
+        INotifyDataProcessed, IDataProcessed, IDataReceived
     {
         byte BoardNumber { get; }
     }

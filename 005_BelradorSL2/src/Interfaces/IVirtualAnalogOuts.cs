@@ -5,7 +5,7 @@ namespace Belrador.SL2.Interfaces
     /// <summary>
     /// Virtual analog outputs as settable byte values.
     /// </summary>
-    internal interface IVirtualAnalogOuts
+    internal interface IVirtualAnalogOuts : IGroupController
     {
         IComponentSetValue<byte> VirtualAnalogOut1 { get; }
 

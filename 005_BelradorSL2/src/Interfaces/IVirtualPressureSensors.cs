@@ -5,7 +5,7 @@ namespace Belrador.SL2.Interfaces
     /// <summary>
     /// Virtual pressure sensor that is calibrated and also settable in code.
     /// </summary>
-    internal interface IVirtualPressureSensors
+    internal interface IVirtualPressureSensors : IGroupController
     {
         ICalibrationSetValue<double> VirtualPressureSensors1 { get; }
     }

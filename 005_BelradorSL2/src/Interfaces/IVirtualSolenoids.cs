@@ -3,7 +3,7 @@ namespace Belrador.SL2.Interfaces
     /// <summary>
     /// Read-only on/off state of the two virtual solenoids.
     /// </summary>
-    internal interface IVirtualSolenoids
+    internal interface IVirtualSolenoids : IGroupController
     {
         bool VirtualSolenoid1 { get; }
 

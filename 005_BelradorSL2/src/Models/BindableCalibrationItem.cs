@@ -11,7 +11,7 @@ namespace Belrador.SL2.Models
     /// Bindable calibration record for one named channel. Every sub-component is created with board
     /// number 0 and uses the name as both key and name.
     /// </summary>
-    public class BindableCalibrationItem<TValue> : BindableBase, ICalibration<TValue>, IRefreshable
+    public class BindableCalibrationItem<TValue> : BindableBase, ICalibration<TValue>, IComponentRawValue<TValue>, IRefreshable
     {
         public BindableCalibrationItem(IEventAggregator eventAggregator, string name)
         {

@@ -9,7 +9,7 @@ namespace Belrador.SL2.Models
     /// Boolean flag component with no behaviour beyond the base.
     /// </summary>
     [DebuggerStepThrough]
-    internal class DataReceived : ComponentValue<DataReceivedEvent, DataReceivedEventArgs, bool>,
+    internal class DataReceived : ComponentValue<DataReceivedEvent, SLX.Events.DataReceivedEventArgs, bool>,
         IComponentValue<bool>, IComponentSetValue<bool>
     {
         public DataReceived(IEventAggregator eventAggregator, byte boardNumber, string key, string name) : base(

@@ -1,6 +1,5 @@
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models.Base;
-using Belrador.SLX.Enums;
 using Belrador.SLX.Events;
 using Prism.Events;
 

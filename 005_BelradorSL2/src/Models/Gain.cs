@@ -8,7 +8,7 @@ namespace Belrador.SL2.Models
     /// Holds a pending setpoint apart from the applied value, so a change can be staged and then
     /// applied, reverted or reset.
     /// </summary>
-    internal class Gain : ComponentValue<GainEvent, GainEventArgs, int>, ICalibrationComponentSetValue<int>
+    internal class Gain : ComponentValue<GainEvent, GainEventArgs, int>, ICalibrationItem<int>
     {
         private readonly Setpoint _Setpoint;
         private readonly int _DefaultValue;

@@ -8,7 +8,7 @@ namespace Belrador.SL2.Models
     /// Gain value with a separate pending setpoint that only takes effect through ApplySetpoint.
     /// </summary>
     internal class GainSetpoint : ComponentValue<GainSetpointChangedEvent, GainSetpointChangedEventArgs, int>,
-        IComponentSetValue<int>, ICalibrationComponentSetValue<int>
+        IComponentSetValue<int>, ICalibrationItem<int>
     {
         private readonly Setpoint _Setpoint;
 

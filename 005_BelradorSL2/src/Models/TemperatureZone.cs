@@ -17,7 +17,7 @@ namespace Belrador.SL2.Models
     /// source.
     /// </summary>
     internal class TemperatureZone : UnicardComponent<TemperatureZoneEvent, TemperatureZoneEventArgs, double>,
-        ITemperatureZone<double>, ITemperatureZone<bool>
+        ITemperatureZone<double>, ITemperatureZone<bool>, ITemperatureZoneConfig, IBitBdn, ISafetyTripListener
     {
         private readonly TemperatureZoneController _Controller;
         private readonly Heater _Heater;

@@ -1,7 +1,6 @@
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models;
 using Belrador.SL2.Models.Base;
-using Belrador.SLX.Data;
 using Prism.Events;
 using Prism.Mvvm;
 using System;

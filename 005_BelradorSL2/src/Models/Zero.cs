@@ -4,7 +4,7 @@ using Prism.Events;
 namespace Belrador.SL2.Models
 {
 	[System.Diagnostics.DebuggerStepThrough]
-	internal class Zero : ComponentValue<SLX.Events.ZeroEvent, SLX.Events.ZeroEventArgs, int>, ICalibrationComponentSetValue<int>
+	internal class Zero : ComponentValue<SLX.Events.ZeroEvent, SLX.Events.ZeroEventArgs, int>, ICalibrationItem<int>
 	{
 		private Setpoint _Setpoint;
 		private readonly int _DefaultValue;

@@ -10,7 +10,7 @@ namespace Belrador.SL2.Models
     /// effect only when ApplySetpoint copies them into Value.
     /// </summary>
     [DebuggerStepThrough]
-    internal class ZeroSetpoint : ComponentValue<ZeroSetpointChangedEvent, ZeroSetpointChangedEventArgs, int>, ICalibrationComponentSetValue<int>
+    internal class ZeroSetpoint : ComponentValue<ZeroSetpointChangedEvent, ZeroSetpointChangedEventArgs, int>, ICalibrationItem<int>
     {
         readonly Setpoint _Setpoint;
 

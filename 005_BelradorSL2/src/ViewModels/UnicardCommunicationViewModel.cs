@@ -2,7 +2,6 @@ using System;
 using Belrador.Common.Communication;
 using Belrador.MVVM.ViewModels.Base;
 using Belrador.SL2.Interfaces;
-using Belrador.SLX.Common;
 using Belrador.SLX.Events;
 using Prism.Events;
 

@@ -10,7 +10,7 @@ namespace Belrador.SL2.Models.Base
 	/// Holds a single value that raises property change and, when enabled, publishes an aggregator
 	/// event.
 	/// </summary>
-	internal abstract class ComponentValue<TEvent, TEventArgs, TValue> : ComponentBase<TEvent, TEventArgs, TValue>, IEquatable<ComponentValue<TEvent, TEventArgs, TValue>>, IRefreshable, ICanPublishEvents
+	internal abstract class ComponentValue<TEvent, TEventArgs, TValue> : ComponentBase<TEvent, TEventArgs, TValue>, IEquatable<ComponentValue<TEvent, TEventArgs, TValue>>, IRefreshable, ICanPublishEvents, IComponentSetValueNotifyPropertyChanged<TValue>
 				 where TEvent : PubSubEvent<TEventArgs>, new()
 		where TEventArgs : GenericChangedEventArgs<TValue>, IPropertyChangedEventArgs, new()
 	{

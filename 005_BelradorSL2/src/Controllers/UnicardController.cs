@@ -379,10 +379,10 @@ namespace Belrador.SL2.Controllers
         {
             if (value)
             {
-                SetGCReadyContactType(ContactType.GC_6890_7890_8890);
+                SetGCReadyContactType(ContactType.Open);
                 return;
             }
-            SetGCReadyContactType(ContactType.Acme_6200);
+            SetGCReadyContactType(ContactType.Closed);
         }
 
         protected void SetGCReadyContactType(ContactType value)

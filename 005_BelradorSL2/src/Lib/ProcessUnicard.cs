@@ -575,17 +575,17 @@ namespace Belrador.SL2.Lib {
         private bool GetIsGCReady(bool rawIsReady) {
             var isReady = false;
 
-            // Any contact type other than Normal or Inverse throws.
-            if (_Unicard.GCReadyContactType == ContactType.Normal) {
+            // An Open contact reads as is, a Closed one inverted; any other (cast) value throws.
+            if (_Unicard.GCReadyContactType == ContactType.Open) {
                 isReady = rawIsReady;
-            } else if (_Unicard.GCReadyContactType == ContactType.Inverse) {
+            } else if (_Unicard.GCReadyContactType == ContactType.Closed) {
                 isReady = !rawIsReady;
             } else {
                 throw new NotImplementedException(
                     "Contact enumeration value has not been implemented");
             }
 
-            // Applied after the contact type, so Inverse contacts with InverseGCReady cancel out.
+            // Applied after the contact type, so Closed contacts with InverseGCReady cancel out.
             if (_Unicard.InverseGCReady) {
                 return !isReady;
             }

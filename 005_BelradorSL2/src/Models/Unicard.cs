@@ -975,7 +975,7 @@ namespace Belrador.SL2.Models
                 {
                     BoardNumber = BoardNumber,
                     Name = "GCReadyContactType",
-                    Value = ContactType.None
+                    Value = ContactType.Open
                 });
 
                 settingsCollection.Settings.Add(new SettingsItem()

@@ -1,0 +1,200 @@
+using Belrador.SL2.Controllers;
+using Belrador.SL2.Controllers.TemperatureZones;
+using Belrador.SL2.Lib;
+using Belrador.SL2.Models;
+using Belrador.SL2.Models.Base;
+using Belrador.SLX.Events;
+using Prism.Events;
+using System;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+namespace Belrador.Tests.SL2
+{
+    /// <summary>
+    /// Board 12 as the program drives it: 005's controller, board model and frame processor, with the
+    /// board in the program's test mode (canned replies) or on a port that does not exist.
+    /// </summary>
+    public class UnicardBoardTests : IDisposable
+    {
+        /// <summary>
+        /// Every 005 map and controller is abstract (the program's own live in 006 and write to C:\);
+        /// these two only name the temp folder and add nothing else.
+        /// </summary>
+        private sealed class BoardMap : MapBase
+        {
+            public override string CalibrationPath => Path.GetTempPath();
+            public override string SettingsPath => Path.GetTempPath();
+        }
+
+        private sealed class Board : UnicardController<BoardMap>
+        {
+            public Board(IUnicardControllerParameters parameters) : base(parameters) { }
+        }
+
+        private readonly string _Folder = Path.Combine(Path.GetTempPath(), "BelradorSL2_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        private readonly EventAggregator _Aggregator = new EventAggregator();
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_Folder)) { Directory.Delete(_Folder, true); }
+        }
+
+        private UnicardControllerParameters Parameters(bool isTestMode = true, byte comport = 0)
+        {
+            return new UnicardControllerParameters
+            {
+                BoardNumber = 12,
+                Comport = comport,
+                IsTestMode = isTestMode,
+                EventAggregator = _Aggregator,
+                Map = new BoardMap(),
+                LogDirectory = _Folder,
+                CalibrationDirectory = _Folder,
+                SettingsDirectory = _Folder,
+                DefaultSettings = new UnicardCalibrationDefaultSettings()
+            };
+        }
+
+        [Fact]
+        public void Read_InTestMode_UpdatesReadingsAndCommunication()
+        {
+            UnicardCommunicationEventArgs communication = null;
+            DataReceivedEventArgs received = null;
+            _Aggregator.GetEvent<UnicardCommunicationEvent>().Subscribe(e => communication = e);
+            _Aggregator.GetEvent<DataReceivedEvent>().Subscribe(e => received = e);
+
+            using (var board = new Board(Parameters()))
+            {
+                board.Read();
+
+                // First canned reply: AnalogIn1 bytes 50, 100 -> 25650 / 16 = 1603 counts; default
+                // gain 1200, zero 180 -> 1200 * 1603 / 1000 - 180.
+                Assert.Equal(1743, board.GetAnalogIn("AnalogIn1").Value);
+                Assert.True(board.IsDataReceived);
+                Assert.True(board.IsCommunicating);
+                Assert.True(communication.Value);
+                Assert.Equal((byte)12, communication.BoardNumber);
+                Assert.True(received.Value);
+                Assert.Equal("DataReceived", received.PropertyName);
+            }
+        }
+
+        [Fact]
+        public void Read_OnMissingPort_ReportsItAndGoesDownOnThirdFailure()
+        {
+            UnicardCommunicationEventArgs communication = null;
+            _Aggregator.GetEvent<UnicardCommunicationEvent>().Subscribe(e => communication = e);
+
+            using (var board = new Board(Parameters(isTestMode: false, comport: 77)))
+            {
+                board.OpenRS232Comport();
+                board.Read();
+                board.Write();
+                board.Read();
+                Assert.True(board.IsCommunicating);
+
+                board.Read();
+
+                Assert.False(board.IsDataReceived);
+                Assert.False(board.IsCommunicating);
+                Assert.Equal("COM77 was not found", board.CommunicationErrorMessage);
+                Assert.False(communication.Value);
+                Assert.Equal("COM77 was not found", communication.CommunicationErrorMessage);
+            }
+        }
+
+        [Fact]
+        public void Calibration_ChangesReading_AndSurvivesSaveAndLoad()
+        {
+            GainEventArgs gain = null;
+            _Aggregator.GetEvent<GainEvent>().Subscribe(e => gain = e);
+
+            using (var board = new Board(Parameters()))
+            {
+                var analogIn = board.GetAnalogIn("AnalogIn1");
+                analogIn.Gain.Setpoint = 2000;
+                analogIn.Gain.ApplySetpoint();
+                analogIn.Zero.Setpoint = 3;
+                analogIn.Zero.ApplySetpoint();
+                board.Read();
+
+                Assert.Equal(2000 * 1603 / 1000 - 3, analogIn.Value);
+                Assert.Equal(2000, gain.Value);
+                Assert.Equal("AnalogIn1", gain.PropertyName);
+                board.SaveCalibrationData();
+            }
+
+            using (var board = new Board(Parameters()))
+            {
+                var analogIn = board.GetAnalogIn("AnalogIn1");
+                board.Read();
+
+                Assert.Equal(2000, analogIn.Gain.Value);
+                Assert.Equal(3, analogIn.Zero.Value);
+                Assert.Equal(2000 * 1603 / 1000 - 3, analogIn.Value);
+            }
+        }
+
+        [Theory]
+        [InlineData("Solenoid1", 7, 0x0F, 0x8F)]
+        [InlineData("LED1", 9, 0xFC, 0xEC)]
+        [InlineData("GCOut1", 8, 127, 126)]
+        public void Write_OfOutput_ReachesFrame(string name, int index, int before, int after)
+        {
+            using (var unicard = new Unicard(Parameters()))
+            {
+                var process = new ProcessUnicard(unicard);
+                Assert.Equal(before, process.GetOutput()[index]);
+
+                IComponentSetValue<bool> output = name.StartsWith("LED") ? (IComponentSetValue<bool>)unicard.GetLED(name)
+                    : name.StartsWith("GCOut") ? (IComponentSetValue<bool>)unicard.GetGCOut(name)
+                    : unicard.GetSolenoid(name);
+                output.SetValue(true);
+                process.Process(new byte[32], false);
+
+                Assert.Equal(after, process.GetOutput()[index]);
+            }
+        }
+
+        [Fact]
+        public void TemperatureZone_OverMaxTemperature_TripsAndShutsDownUntilReset()
+        {
+            SafetyEventArgs safety = null;
+            _Aggregator.GetEvent<SafetyEvent>().Subscribe(e => safety = e);
+
+            using (var unicard = new Unicard(Parameters()))
+            {
+                var zone = unicard.GetTemperatureZone("TemperatureZone1");
+                zone.SetSafetyConfig(new SafetyConfig(true, minTemperature: -100, maxTemperature: 100, maxFaultCount: 2,
+                    maxRiseRateDelta: 1000, verboseLogging: false, logDirectory: _Folder));
+                zone.Controller.SetSetpoint(500, 50);
+                zone.SetHeaterPower(50);
+
+                // The first four readings are tossed; the fifth starts the 8 s start-up delay.
+                for (var i = 0; i < 5; i++) { zone.SetValue(150); }
+                Thread.Sleep(8200);
+                zone.SetValue(150);
+                zone.SetValue(150);
+                Assert.False(zone.IsSafetyTripped);
+
+                zone.SetValue(150);
+
+                Assert.True(zone.IsSafetyTripped);
+                Assert.Equal(-220, zone.Setpoint);
+                Assert.Equal(0, zone.HeaterMax);
+                Assert.Contains("Max Temp Exceeded", zone.SafetyMessage);
+                Assert.True(safety.Value);
+                Assert.Equal("TemperatureZone1", safety.PropertyName);
+                Assert.True(File.Exists(_Folder + "HeaterSafetyLog.txt"));
+                Assert.False(zone.Controller.SetSetpoint(200));
+
+                zone.Controller.ResetSafety();
+
+                Assert.False(zone.IsSafetyTripped);
+                Assert.True(zone.Controller.SetSetpoint(200));
+            }
+        }
+    }
+}

@@ -1,5 +1,4 @@
 using Belrador.Common.Functions.Mathematics;
-using Belrador.Common.Helpers.Strings;
 using Belrador.MVVM.Models.Base;
 using Belrador.SL2.Enums;
 using Belrador.SL2.Interfaces;

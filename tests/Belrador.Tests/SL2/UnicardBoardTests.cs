@@ -1,8 +1,9 @@
 using Belrador.SL2.Controllers;
-using Belrador.SL2.Controllers.TemperatureZones;
+using Belrador.SL2.Enums;
 using Belrador.SL2.Lib;
 using Belrador.SL2.Models;
 using Belrador.SL2.Models.Base;
+using Belrador.SL2.PID;
 using Belrador.SLX.Events;
 using Prism.Events;
 using System;
@@ -155,6 +156,30 @@ namespace Belrador.Tests.SL2
                 process.Process(new byte[32], false);
 
                 Assert.Equal(after, process.GetOutput()[index]);
+            }
+        }
+
+        [Theory]
+        [InlineData(255, 51)]
+        [InlineData(40, 40)]
+        public void PidZone_HeaterByte_FollowsPidOutput_UpToHeaterMax(int heaterMax, int expected)
+        {
+            using (var unicard = new Unicard(Parameters()))
+            {
+                var process = new ProcessUnicard(unicard);
+                // One all-zero reply: every zone reads -200, so the heaters are no longer held off.
+                process.Process(new byte[32], true);
+                var zone = unicard.GetTemperatureZone("TemperatureZone1");
+                zone.SetTemperatureZoneType(TemperatureZoneTypes.Pid);
+                zone.SetPIDConfig(new PidConfig(true, 2, 0, 0));
+                zone.Controller.SetSetpoint(100, (byte)heaterMax);
+                zone.SetValue(90);
+                Thread.Sleep(20);
+
+                process.Process(new byte[32], false);
+
+                // 2 * (100 - 90) = 20 % of 255; zone 1 drives frame byte 13.
+                Assert.Equal(expected, process.GetOutput()[13]);
             }
         }
 

@@ -52,9 +52,9 @@ namespace TalreBex.Properties {
         /// <summary>
         ///   Looks up a localized string resource.
         /// </summary>
-        internal static string UnicardModel12 {
+        internal static string Unicard12 {
             get {
-                return ResourceManager.GetString("UnicardModel12", resourceCulture);
+                return ResourceManager.GetString("Unicard12", resourceCulture);
             }
         }
     }

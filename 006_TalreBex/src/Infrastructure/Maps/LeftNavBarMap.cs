@@ -42,7 +42,7 @@ namespace TalreBex.Infrastructure.Maps
 
         private void AddDisplayLeftNavGroup()
         {
-            var navChildFactory = GetNewTopNavChildSectionFactory(TopNavButtonType.DisplayMethods);
+            var navChildFactory = GetNewTopNavChildSectionFactory(TopNavButtonType.View);
             // Load points at the method view model inside the display tab, not the method editor.
             var method = GetViewModel<TabDisplayViewModel>(Views.Display).DisplayViewModel.MethodViewModel;
 
@@ -67,7 +67,7 @@ namespace TalreBex.Infrastructure.Maps
 
         private void AddMethodLeftNavGroup()
         {
-            var navChildFactory = GetNewTopNavChildSectionFactory(TopNavButtonType.EditMethods);
+            var navChildFactory = GetNewTopNavChildSectionFactory(TopNavButtonType.Method);
             var method = GetViewModel<MethodViewModel>(Views.Method);
 
             // Unlike the display group, this header carries no command.
@@ -82,7 +82,7 @@ namespace TalreBex.Infrastructure.Maps
 
         private void AddLeakCheckLeftNavGroup()
         {
-            var navChildFactory = GetNewTopNavChildSectionFactory(TopNavButtonType.Process);
+            var navChildFactory = GetNewTopNavChildSectionFactory(TopNavButtonType.LeakCheck);
 			var method = GetViewModel<LeakCheckViewModel>(Views.LeakCheck);
 
 			var leakCheckSave = navChildFactory.CreateItemContainer("FILE", expanded: false);

@@ -28,7 +28,7 @@ namespace TalreBex.Infrastructure.Maps
                 new CleaningProcess(eventAggregator, core, vmMap.GetViewModel<TabDisplayViewModel>(Views.Display).DisplayViewModel.MethodViewModel));
             
             this.AddMapItem(ProcessType.HiVacOnOff, 
-                new HiVacOnOffProcess(eventAggregator, core));
+                core._HiVacOnOffProcess);
             
             // Leak check is bound to the same leak check view model that the LeakCheck tab shows
             // and edits.

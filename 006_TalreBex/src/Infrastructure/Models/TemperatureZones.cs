@@ -1,5 +1,6 @@
 using Belrador.SL2.Controllers;
 using Belrador.SL2.Interfaces;
+using Belrador.SL2.Models.Base;
 using TalreBex.Infrastructure.Enums;
 using TalreBex.Infrastructure.Interfaces;
 

@@ -2,7 +2,7 @@ using Belrador.MVVM.Commands;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace TalreBex.Infrastructure.Views
+namespace TalreBex.Infrastructure.Controls
 {
     /// <summary>
     /// Interaction logic for ValvesToggleView.xaml

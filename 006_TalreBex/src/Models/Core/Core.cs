@@ -63,11 +63,11 @@ namespace TalreBex.Models.Core
             _ApplicationUpTimePub = new ApplicationUpTimePublisher(EventAggregator, DateTime.Now);
             ClearErrorCommand = new BelradorCommand(ClearErrorExecute);
 
-            // Enabled starts with argument 1 and AlwaysOff with argument 0. Any other setting
+            // AlwaysOn starts with argument 1 and AlwaysOff with argument 0. Any other setting
             // leaves the high vacuum process untouched.
             switch (ConfigurationViewModel.AutostartStatus)
             {
-                case Autostart.Enabled:
+                case Autostart.AlwaysOn:
                     _HiVacOnOffProcess.StartCommand.Execute(1);
                     break;
                 case Autostart.AlwaysOff:

@@ -30,8 +30,8 @@ namespace TalreBex.Models.Instruments
 
         private static void SetE3100Configuration(Modules.Configuration.Models.ConfigurationModel configModel, string deviceDescription)
         {
-            // Any value other than CPU is an explicit choice and is kept.
-            if (configModel.E3100Configuration != E3100Configuration.CPU)
+            // Any value other than Autodetect is an explicit choice and is kept.
+            if (configModel.E3100Configuration != E3100Configuration.Autodetect)
             {
                 // Overridden
                 return;

@@ -64,7 +64,7 @@ internal sealed class S01_OvenPreheat : CleaningStepBase
 
     private bool IsAnyOvenCommunicating()
     {
-        return true;
+        return Ovens.GetIsAnyCommunicating();
     }
 
     private void InitializeOvens()

@@ -82,7 +82,7 @@ namespace TalreBex.Models.Instruments.E3100
         {
             // Maps a 12-bit count to mTorr: x=2048 gives ((5000*0.5/5)+0.5)*5 = 2502.5, and x=0
             // gives 2.5. The x/4096 division is floating-point only if x is a double.
-            _ = ConfigurePressureSensor("MTorrSensor")
+            ConfigurePressureSensor("MTorrSensor")
                 .SetCustomCalculate((x) => (((5000 * (x / 4096) / 5) + .5) * 5));
         }
 
@@ -96,7 +96,7 @@ namespace TalreBex.Models.Instruments.E3100
             // defaults.
             if (config.Aux1Configuration.Equals(AuxConfiguration.E3108Fan))
             {
-                _ = ConfigureTemperatureZone("Aux1")
+                ConfigureTemperatureZone("Aux1")
                     .SetTemperatureZoneType(Belrador.SL2.Enums.TemperatureZoneTypes.TECFan);
 
                 _ = GetTemperatureZone("Aux1")
@@ -105,13 +105,13 @@ namespace TalreBex.Models.Instruments.E3100
 
                 // Fan zones disable the setpoint on the heat controller. Oven zones instead get a
                 // 30 setpoint on the default controller.
-                _ = GetTemperatureZone(useHeatController: true, "Aux1")
+                _ = GetTemperatureZone(isValve: true, "Aux1")
                     .Controller
                     .SetSetpoint(false);
             }
             else if (config.Aux1Configuration.Equals(AuxConfiguration.E3112Oven))
             {
-                _ = ConfigureTemperatureZone("Aux1")
+                ConfigureTemperatureZone("Aux1")
                     .SetTemperatureZoneType(Belrador.SL2.Enums.TemperatureZoneTypes.Oven);
 
                 _ = GetTemperatureZone("Aux1")
@@ -125,20 +125,20 @@ namespace TalreBex.Models.Instruments.E3100
 
             if (config.Aux2Configuration.Equals(AuxConfiguration.E3108Fan))
             {
-                _ = ConfigureTemperatureZone("Aux2")
+                ConfigureTemperatureZone("Aux2")
                     .SetTemperatureZoneType(Belrador.SL2.Enums.TemperatureZoneTypes.TECFan);
 
                 _ = GetTemperatureZone("Aux2")
                     .Controller
                     .SetHeaterMax(255);
 
-                _ = GetTemperatureZone(useHeatController: true, "Aux2")
+                _ = GetTemperatureZone(isValve: true, "Aux2")
                     .Controller
                     .SetSetpoint(false);
             }
             else if (config.Aux2Configuration.Equals(AuxConfiguration.E3112Oven))
             {
-                _ = ConfigureTemperatureZone("Aux2")
+                ConfigureTemperatureZone("Aux2")
                     .SetTemperatureZoneType(Belrador.SL2.Enums.TemperatureZoneTypes.Oven);
 
                 _ = GetTemperatureZone("Aux2")
@@ -158,7 +158,7 @@ namespace TalreBex.Models.Instruments.E3100
         {
             // Communication state is refreshed before the zone and valve models read from the
             // board.
-            _ = RefreshIsCommunicating();
+            RefreshIsCommunicating();
 
             TemperatureZones.Refresh();
             Valves.Refresh();

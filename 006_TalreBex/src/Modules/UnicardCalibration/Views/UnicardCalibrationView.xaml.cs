@@ -8,7 +8,7 @@ namespace TalreBex.Modules.UnicardCalibration.Views;
 public partial class UnicardCalibrationView
 {
     /// <summary>
-    /// This view only loads its XAML, which declares an empty grid.
+    /// This view only loads its XAML.
     /// </summary>
     public UnicardCalibrationView()
     {

@@ -8,7 +8,6 @@ using TalreBex.Models.Instruments;
 using TalreBex.Modules.HiVacOnOff.Process;
 using Prism.Events;
 using Belrador.Common.Utils.Validation;
-using Belrador.SL2.Services;
 using TalreBex.Properties;
 using Belrador.Common.Modules.Logging.Publishers;
 using TalreBex.Startup;

@@ -1,8 +1,5 @@
 using Belrador.MVVM.Models.Base;
 using Belrador.SL2.Controllers;
-using Belrador.SL2.Models.Events;
-using Belrador.SL2.Parameters;
-using Belrador.SL2.Services;
 using TalreBex.Infrastructure.Models;
 using TalreBex.Models.Instruments.E3100;
 using TalreBex.Models.Instruments.HiVac;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ComponentModel;
 using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.Common.Modules.StepStatus.Models;
@@ -118,6 +119,7 @@ namespace TalreBex.Modules.Display.ViewModels
         {
             EventAggregator?.GetEvent<StepItemsAddedEvent>().Subscribe(OnStepItemsAddedCallBack);
             EventAggregator?.GetEvent<StepChangedEvent>().Subscribe(OnStepChangedCallBack);
+            EventAggregator?.GetEvent<StepStateChangedEvent>().Subscribe(OnStepStateChangedCallBack);
             DiagnosticsViewModel.PropertyChanged += DiagnosticsViewModel_PropertyChanged;
         }
 
@@ -125,12 +127,22 @@ namespace TalreBex.Modules.Display.ViewModels
         {
             EventAggregator?.GetEvent<StepItemsAddedEvent>().Unsubscribe(OnStepItemsAddedCallBack);
             EventAggregator?.GetEvent<StepChangedEvent>().Unsubscribe(OnStepChangedCallBack);
+            EventAggregator?.GetEvent<StepStateChangedEvent>().Unsubscribe(OnStepStateChangedCallBack);
             DiagnosticsViewModel.PropertyChanged -= DiagnosticsViewModel_PropertyChanged;
         }
 
         private void OnStepItemsAddedCallBack(StepItemsAddedEventArgs e)
         {
-            StepItems = new ObservableCollection<StepItem>(e.StepItems);
+            StepItems = new ObservableCollection<StepItem>(e.Value);
+        }
+
+        /// <summary>
+        ///     A step reports its state under its id; ids with no row are ignored.
+        /// </summary>
+        private void OnStepStateChangedCallBack(StepStateChangedEventArgs e)
+        {
+            var stepItem = StepItems.FirstOrDefault(x => x.Id == e.StepId);
+            if (stepItem != null) { stepItem.State = e.Value; }
         }
 
         private void OnStepChangedCallBack(StepChangedEventArgs e)

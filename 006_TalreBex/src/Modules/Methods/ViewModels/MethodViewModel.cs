@@ -190,7 +190,8 @@ namespace TalreBex.Modules.Methods.ViewModels
         public static ValidationResult ValidateTotalCycles(int value, ValidationContext context)
         {
             var method = (MethodViewModel)context.ObjectInstance;
-            if (method.HeatedCycles + method.UnheatedCycles < MethodConstants.TOTAL_CYCLES_MIN)
+            var otherCycles = context.MemberName == nameof(HeatedCycles) ? method.UnheatedCycles : method.HeatedCycles;
+            if (value + otherCycles < MethodConstants.TOTAL_CYCLES_MIN)
             {
                 return new ValidationResult($"Heated and unheated cycles must total at least {MethodConstants.TOTAL_CYCLES_MIN}.");
             }

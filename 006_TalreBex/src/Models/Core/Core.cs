@@ -8,7 +8,6 @@ using TalreBex.Models.Instruments;
 using TalreBex.Modules.HiVacOnOff.Process;
 using Prism.Events;
 using Belrador.Common.Utils.Validation;
-using Belrador.SL2.Services;
 using TalreBex.Properties;
 using Belrador.Common.Modules.Logging.Publishers;
 using TalreBex.Startup;
@@ -40,6 +39,8 @@ namespace TalreBex.Models.Core
         public ConfigurationViewModel ConfigurationViewModel { get; }
 
         public BelradorCommand ClearErrorCommand { get; private set; }
+
+        internal E3100Configuration E3100Configuration => _StartupParameters.E3100Configuration;
 
         #endregion
 

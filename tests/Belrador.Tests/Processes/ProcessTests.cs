@@ -1,106 +1,70 @@
-using Belrador.Common.Infrastructure.UILogger.Events;
 using Belrador.Common.Globalization.Dictionaries;
-using Belrador.SL2.Controllers;
+using Belrador.Common.Infrastructure.UILogger.Events;
 using Belrador.SLX.Events;
+using Belrador.Tests.App;
 using Prism.Events;
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using TalreBex.Infrastructure.Enums;
 using TalreBex.Models.Core;
 using TalreBex.Models.Instruments;
-using TalreBex.Models.Instruments.E3100;
-using TalreBex.Modules.Configuration.ViewModels;
 using TalreBex.Modules.LeakCheck.Process;
 using TalreBex.Modules.LeakCheck.ViewModels;
-using TalreBex.Modules.Override.Models;
 using TalreBex.Startup;
 using Xunit;
 
 namespace Belrador.Tests.Processes
 {
     /// <summary>
-    /// The high vacuum and leak check processes as the program runs them: the instrument and core
-    /// built like start-up builds them, on the board in the program's test mode. Readings are set
-    /// through the sensors' calibration (gain 0, so a reading is -zero counts). The processes run
+    /// The high vacuum and leak check processes as the program runs them: start-up in the
+    /// program's test mode, readings set through the sensors' calibration, and each process run
     /// through ProcessBase's own start action, never through a command.
     /// </summary>
-    public class ProcessTests : IDisposable
+    [Collection("App")]
+    public class ProcessTests
     {
-        private readonly string _Folder = Path.Combine(Path.GetTempPath(), "BelradorProcesses_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-        private readonly string _PreviousDirectory = Directory.GetCurrentDirectory();
-        private readonly EventAggregator _Aggregator = new EventAggregator();
+        private readonly EventAggregator _EventAggregator = new EventAggregator();
         private readonly List<string> _Statuses = new List<string>();
         private readonly List<string> _Errors = new List<string>();
         private readonly List<string> _Outputs = new List<string>();
         private readonly Instrument _Instrument;
         private readonly Core _Core;
+        private readonly E3100StartupParameters _StartupParameters;
 
+        /// <summary>
+        /// No FTDI device is found here, so start-up resolves Autodetect to a 3100A; the tests take
+        /// the detected device to be a 3100D unless they say otherwise.
+        /// </summary>
         public ProcessTests()
         {
-            // The program's default files use C:\ paths, which on this system are plain names in
-            // the current folder, so the current folder is a temp folder for the test.
-            Directory.CreateDirectory(_Folder);
-            Directory.SetCurrentDirectory(_Folder);
+            _Instrument = AppStartup.BuildInstrument(_EventAggregator, out _StartupParameters);
+            // AlwaysOn/AlwaysOff would execute the high vacuum command, which cannot run here.
+            _StartupParameters.Configuration.AutostartStatus = Autostart.NoChange;
+            _StartupParameters.E3100Configuration = E3100Configuration.E3100D;
+            _Core = new Core(_EventAggregator, _Instrument, _StartupParameters);
 
-            var overrideModel = new OverrideModel();
-            overrideModel.SetDefaultValues();
-            var configuration = new ConfigurationViewModel { AutostartStatus = Autostart.NoChange };
-            var parameters = new E3100StartupParameters
-            {
-                E3100Comports = new E3100Comports(0, null, overrideModel),
-                OvenControllers = new OvenControllers(overrideModel),
-                Configuration = configuration,
-                E3100Configuration = E3100Configuration.E3100D,
-                IsTestMode = true,
-                E3100ControllerParameters = new UnicardControllerParameters
-                {
-                    IsTestMode = true,
-                    BoardNumber = 12,
-                    Comport = 0,
-                    EventAggregator = _Aggregator,
-                    CalibrationDirectory = _Folder,
-                    SettingsDirectory = _Folder,
-                    LogDirectory = _Folder,
-                    Map = new E3100Map()
-                }
-            };
-
-            _Aggregator.GetEvent<ProcessStatusChangedEvent>().Subscribe(e => { lock (_Statuses) { _Statuses.Add(e.Value); } });
-            _Aggregator.GetEvent<ProcessErrorChangedEvent>().Subscribe(e => { lock (_Errors) { _Errors.Add(e.Value); } });
-            _Aggregator.GetEvent<GCOutEvent>().Subscribe(e => { lock (_Outputs) { _Outputs.Add($"{e.PropertyName}={e.Value}"); } });
-            _Aggregator.GetEvent<LEDEvent>().Subscribe(e => { lock (_Outputs) { _Outputs.Add($"{e.PropertyName}={e.Value}"); } });
-
-            _Instrument = new Instrument(parameters);
-            _Core = new Core(_Aggregator, _Instrument, parameters);
-        }
-
-        public void Dispose()
-        {
-            _Core.Dispose();
-            Directory.SetCurrentDirectory(_PreviousDirectory);
-            try { Directory.Delete(_Folder, true); } catch (IOException) { }
+            _EventAggregator.GetEvent<ProcessStatusChangedEvent>().Subscribe(e => { lock (_Statuses) { _Statuses.Add(e.Value); } });
+            _EventAggregator.GetEvent<ProcessErrorChangedEvent>().Subscribe(e => { lock (_Errors) { _Errors.Add(e.Value); } });
+            _EventAggregator.GetEvent<GCOutEvent>().Subscribe(e => { lock (_Outputs) { _Outputs.Add($"{e.PropertyName}={e.Value}"); } });
+            _EventAggregator.GetEvent<LEDEvent>().Subscribe(e => { lock (_Outputs) { _Outputs.Add($"{e.PropertyName}={e.Value}"); } });
         }
 
         /// <summary>
-        /// Sets a pressure reading to a count through the sensor's calibration and waits until the
-        /// board has read it.
+        /// Sets the mTorr reading through the sensor's calibration: with gain 0 the board reads
+        /// -zero counts, which the sensor turns into 5000 * counts / 4096 + 2.5 mTorr.
         /// </summary>
-        private void SetReading(Belrador.SL2.Models.Base.ICalibration<double> sensor, int counts, double expected)
+        private void SetMTorrCounts(int counts)
         {
+            var sensor = _Instrument.PressureSensors.MTorrSensor;
             sensor.Gain.Setpoint = 0;
             sensor.Gain.ApplySetpoint();
             sensor.Zero.Setpoint = -counts;
             sensor.Zero.ApplySetpoint();
-            var deadline = DateTime.UtcNow.AddSeconds(10);
-            while (Math.Abs(sensor.Value - expected) > 0.01 && DateTime.UtcNow < deadline) { Thread.Sleep(50); }
-            Assert.Equal(expected, sensor.Value, 2);
         }
 
-        private LeakCheckViewModel LeakCheckFile()
+        private static LeakCheckViewModel LeakCheckFile()
         {
+            // A new file has its default values and a file name, as after NEW in the tab.
             var viewModel = new LeakCheckViewModel();
             viewModel.LoadNewFileDefaults();
             viewModel.RoughPumpTarget = 1;
@@ -108,15 +72,22 @@ namespace Belrador.Tests.Processes
             return viewModel;
         }
 
-        [Fact]
-        public void HiVacOn_AbovePsiaLimit_IsRefusedWithItsMessage()
+        /// <summary>
+        /// The 3100A is refused whatever the pressure; a 3100D is refused above 1 psia.
+        /// </summary>
+        [Theory]
+        [InlineData(E3100Configuration.E3100A, 0.5)]
+        [InlineData(E3100Configuration.E3100D, 1.22)]
+        public void HiVacOn_OnA3100A_OrAbovePsiaLimit_IsRefusedWithItsMessage(E3100Configuration detected, double psia)
         {
-            // 100 counts of a 50 psia range: 1.2207 psia, above the 1 psia start-up limit.
-            SetReading(_Instrument.PressureSensors.PsiaSensor, 100, 1.2207);
+            _StartupParameters.E3100Configuration = detected;
+            AppStartup.SetPsia(_Instrument, psia);
+            Assert.True(AppStartup.WaitFor(() => System.Math.Abs(_Instrument.PressureSensors.PsiaSensor.Value - psia) < 0.01));
 
             _Core._HiVacOnOffProcess.StartExecute(1);
 
-            Assert.Contains(MessageDictionary.GetMessageWithProvidedParameters(305, 1d), _Statuses);
+            var message = detected == E3100Configuration.E3100A ? MessageDictionary.GetMessage(302) : MessageDictionary.GetMessageWithProvidedParameters(305, 1d);
+            Assert.Contains(message, _Statuses);
             Assert.DoesNotContain(_Outputs, l => l.StartsWith("GCStart"));
         }
 
@@ -136,11 +107,12 @@ namespace Belrador.Tests.Processes
         [Fact]
         public void LeakCheck_ReachingTheVacuumTarget_Passes()
         {
-            SetReading(_Instrument.PressureSensors.PsiaSensor, 0, 0);
-            // 0 counts on the mTorr sensor read 2.5 mTorr, below the 100 mTorr target.
-            SetReading(_Instrument.PressureSensors.MTorrSensor, 0, 2.5);
+            AppStartup.SetPsia(_Instrument, 0);
+            // 0 counts read 2.5 mTorr, below the 100 mTorr target.
+            SetMTorrCounts(0);
+            Assert.True(AppStartup.WaitFor(() => _Instrument.PressureSensors.PsiaSensor.Value == 0 && _Instrument.PressureSensors.MTorrSensor.Value == 2.5));
 
-            new LeakCheckProcess(_Aggregator, _Core, LeakCheckFile()).StartExecute(null);
+            new LeakCheckProcess(_EventAggregator, _Core, LeakCheckFile()).StartExecute(null);
 
             Assert.Contains(MessageDictionary.GetMessageWithProvidedParameters(310, 100d), _Statuses);
             Assert.DoesNotContain(_Errors, e => e.Length > 0);
@@ -148,32 +120,33 @@ namespace Belrador.Tests.Processes
             Assert.False(_Instrument.LEDs.IsLeakCheckLightOn);
         }
 
+        /// <summary>
+        /// The drop is judged over a whole minute, so this test takes a minute.
+        /// </summary>
         [Fact]
         public void LeakCheck_PressureStayingHigh_FailsAsPortOpen()
         {
-            // 1147 counts: 14.0015 psia, above the 10 psia port-open threshold; the drop is judged
-            // after a whole minute.
-            SetReading(_Instrument.PressureSensors.PsiaSensor, 1147, 14.0015);
+            AppStartup.SetPsia(_Instrument, 14);
+            Assert.True(AppStartup.WaitFor(() => _Instrument.PressureSensors.PsiaSensor.Value > 13.9));
 
-            new LeakCheckProcess(_Aggregator, _Core, LeakCheckFile()).StartExecute(null);
+            new LeakCheckProcess(_EventAggregator, _Core, LeakCheckFile()).StartExecute(null);
 
             var message = MessageDictionary.GetMessage(312);
             Assert.Contains(message, _Statuses);
             Assert.Contains(_Errors, e => e.EndsWith(message));
             Assert.False(_Instrument.Valves.RoughPump);
         }
-    
+
         [Fact]
         public void SafetyMonitor_HighVacValveOpenAbovePsiaCutoff_Trips()
         {
-            SetReading(_Instrument.PressureSensors.PsiaSensor, 1147, 14.0015);
+            AppStartup.SetPsia(_Instrument, 14);
+            Assert.True(AppStartup.WaitFor(() => _Instrument.PressureSensors.PsiaSensor.Value > 13.9));
 
             _Instrument.Valves.HighVacuumPump = true;
 
             var error = ErrorDictionary.GetErrorMessage(303);
-            var deadline = DateTime.UtcNow.AddSeconds(10);
-            while (!_Errors.Contains(error) && DateTime.UtcNow < deadline) { Thread.Sleep(100); }
-            Assert.Contains(error, _Errors);
+            Assert.True(AppStartup.WaitFor(() => _Errors.Contains(error), 10000));
             Assert.False(_Instrument.Valves.HighVacuumPump);
             Assert.Contains("GCStartB=True", _Outputs);
         }

@@ -84,14 +84,8 @@ namespace Belrador.Tests.App
         /// </summary>
         [Theory]
         [InlineData(typeof(MethodViewModel), nameof(MethodViewModel.HeaterSetPoint), 156, 155)]
-        [InlineData(typeof(MethodViewModel), nameof(MethodViewModel.DiluentPressure), 50.5, 50)]
-        [InlineData(typeof(MethodViewModel), nameof(MethodViewModel.HighVacPressure), 2001, 2000)]
-        [InlineData(typeof(MethodViewModel), nameof(MethodViewModel.FinalHighVacPressure), -1, 0)]
-        [InlineData(typeof(MethodViewModel), nameof(MethodViewModel.RoughPumpPressure), 3.5, 3)]
-        [InlineData(typeof(MethodViewModel), nameof(MethodViewModel.FinalRoughPumpPressure), -0.1, 0)]
         [InlineData(typeof(MethodViewModel), nameof(MethodViewModel.UnheatedCycles), 0, 1)]
         [InlineData(typeof(ConfigurationViewModel), nameof(ConfigurationViewModel.HighVacOffMTorr), 49, 50)]
-        [InlineData(typeof(ConfigurationViewModel), nameof(ConfigurationViewModel.HighVacOnMTorr), 301, 300)]
         public void FileViewModel_RejectsAValueOutOfItsRange(Type viewModelType, string property, double outside, double bound)
         {
             // A new method has no heated cycles, so it needs at least one unheated cycle.

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Belrador.Common.Modules.SplashScreen;
+using Belrador.MVVM.Commands;
 using Belrador.MVVM.ViewModels.Base;
 using TalreBex.Modules.Cleaning.Process.Steps;
 using Belrador.Logging;
@@ -55,6 +56,10 @@ namespace TalreBex
         public bool IsTestMode { get; }
 
         public ApplicationStatusViewModel ApplicationStatusViewModel { get; private set; }
+        /// <summary>
+        /// Core's Clear Error, for the status bar.
+        /// </summary>
+        public BelradorCommand ClearErrorCommand { get; private set; }
 
         public LeftNavBarViewModel LeftNavBarViewModel { get; private set; }
         public TabControlViewModel TabControlViewModel { get; private set; }
@@ -79,7 +84,9 @@ namespace TalreBex
                 _Instrument = new Instrument(e);
 
                 SplashScreenHelper.ShowStartUpStatus("Building Navigation...");
-                var navigationBuilder = new NavigationBuilder(EventAggregator, _Instrument,new Core(EventAggregator, _Instrument, e));
+                var core = new Core(EventAggregator, _Instrument, e);
+                ClearErrorCommand = core.ClearErrorCommand;
+                var navigationBuilder = new NavigationBuilder(EventAggregator, _Instrument, core);
                 navigationBuilder.Build();
 
 

@@ -33,10 +33,9 @@ namespace Belrador.Logging
         /// <param name="directory">The log folder, or the full path of the log file when <paramref name="fileName"/> is empty.</param>
         /// <param name="exception">The exception.</param>
         /// <param name="fileName">The log file's name, without extension.</param>
-        /// <param name="logTime">Whether the line starts with the time.</param>
-        public static void WriteToLog(string directory, Exception exception, string fileName = "", bool logTime = true)
+        public static void WriteToLog(string directory, Exception exception, string fileName = "")
         {
-            WriteToLog(directory, exception?.ToString(), fileName, logTime);
+            WriteToLog(directory, exception?.ToString(), fileName);
         }
         #endregion
 

@@ -17,10 +17,6 @@ namespace Belrador.Modbus.Events
     /// </summary>
     public class OvenChangedEventArgs : GenericChangedEventArgs<double>
     {
-        public OvenChangedEventArgs() : base()
-        {
-        }
-
         public OvenChangedEventArgs(int id, double value, string propertyName = null, object sender = null)
             : base(value, propertyName, sender)
         {

@@ -21,7 +21,7 @@ namespace Belrador.Ftdi.Legacy
         /// <returns>The device found; Comport 0 and a null description when none is found (always, in this stand-in).</returns>
         public FtdiDevice FindUnicardDevice(string name, byte version, byte lowerBound)
         {
-            return new FtdiDevice(0, null);
+            return new FtdiDevice();
         }
         #endregion
     }
@@ -31,19 +31,6 @@ namespace Belrador.Ftdi.Legacy
     /// </summary>
     public class FtdiDevice
     {
-        #region Constructor
-        /// <summary>
-        /// Constructs a new instance of the <see cref="FtdiDevice"/> class.
-        /// </summary>
-        /// <param name="comport">The com port number; 0 when no device was found.</param>
-        /// <param name="deviceDescription">The device description; null when no device was found.</param>
-        public FtdiDevice(byte comport, string deviceDescription)
-        {
-            Comport = comport;
-            DeviceDescription = deviceDescription;
-        }
-        #endregion
-
         #region Properties
         /// <summary>
         /// The com port number of the device; 0 when no device was found.

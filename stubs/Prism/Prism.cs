@@ -16,7 +16,6 @@ namespace Prism.Events
     public enum ThreadOption
     {
         PublisherThread,
-        UIThread,
         BackgroundThread
     }
 

@@ -1,7 +1,6 @@
 using Belrador.MVVM.Events;
 using Prism.Events;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Belrador.SLX.Events
 {
@@ -15,20 +14,12 @@ namespace Belrador.SLX.Events
     }
 
     /// <summary>
-    /// Value is true when every board communicates; Unicards holds each board's state.
+    /// Value is true when every board communicates; the per-board states passed in are not kept, as no subscriber reads them.
     /// </summary>
     public class MultiUnicardCommunicationEventArgs : GenericChangedEventArgs<bool>
     {
         public MultiUnicardCommunicationEventArgs(bool isCommunicating, IEnumerable<UnicardCommunicationEventArgs> items)
-            : base(isCommunicating)
-        {
-            Unicards = items.ToList();
-        }
-
-        /// <summary>
-        /// The communication state of each board.
-        /// </summary>
-        public IReadOnlyList<UnicardCommunicationEventArgs> Unicards { get; }
+            : base(isCommunicating) { }
     }
 
     #endregion Communication
@@ -43,20 +34,12 @@ namespace Belrador.SLX.Events
     }
 
     /// <summary>
-    /// Value is the combined data-processed state; Unicards holds each board's state.
+    /// Value is the combined data-processed state; the per-board states passed in are not kept, as no subscriber reads them.
     /// </summary>
     public class MultiUnicardDataProcessedEventArgs : GenericChangedEventArgs<bool>
     {
         public MultiUnicardDataProcessedEventArgs(bool isDataProcessed, IEnumerable<DataProcessedEventArgs> items)
-            : base(isDataProcessed)
-        {
-            Unicards = items.ToList();
-        }
-
-        /// <summary>
-        /// The data-processed state of each board.
-        /// </summary>
-        public IReadOnlyList<DataProcessedEventArgs> Unicards { get; }
+            : base(isDataProcessed) { }
     }
 
     #endregion Data processed
@@ -71,20 +54,12 @@ namespace Belrador.SLX.Events
     }
 
     /// <summary>
-    /// Value is the combined data-received state; Unicards holds each board's state.
+    /// Value is the combined data-received state; the per-board states passed in are not kept, as no subscriber reads them.
     /// </summary>
     public class MultiUnicardDataReceivedEventArgs : GenericChangedEventArgs<bool>
     {
         public MultiUnicardDataReceivedEventArgs(bool isDataReceived, IEnumerable<DataReceivedEventArgs> items)
-            : base(isDataReceived)
-        {
-            Unicards = items.ToList();
-        }
-
-        /// <summary>
-        /// The data-received state of each board.
-        /// </summary>
-        public IReadOnlyList<DataReceivedEventArgs> Unicards { get; }
+            : base(isDataReceived) { }
     }
 
     #endregion Data received

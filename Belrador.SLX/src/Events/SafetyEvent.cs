@@ -18,8 +18,6 @@ namespace Belrador.SLX.Events
     {
         #region Constructors
 
-        public SafetyEventArgs() { }
-
         /// <summary>
         /// Constructs a new <see cref="SafetyEventArgs"/>.
         /// </summary>

@@ -23,9 +23,8 @@ namespace Belrador.SLX.Events
         /// </summary>
         /// <param name="value">The new value.</param>
         /// <param name="propertyName">The name of the solenoid.</param>
-        /// <param name="sender">The object that raised the change.</param>
-        public SolenoidEventArgs(bool value, string propertyName, object sender = null)
-            : base(value, 0, propertyName, sender) { }
+        public SolenoidEventArgs(bool value, string propertyName)
+            : base(value, 0, propertyName) { }
 
         public SolenoidEventArgs(bool value, byte boardNumber, [CallerMemberName] string propertyName = null, object sender = null)
             : base(value, boardNumber, propertyName, sender) { }

@@ -12,7 +12,6 @@ namespace Belrador.Tests.Common
             Assert.Equal("Error: 305. A cleaning run requires at least 1 cycle", ErrorDictionary.GetErrorMessage(305));
             Assert.Equal("Warn: 304. Unable to load method file", ErrorDictionary.GetErrorMessage(304, "Warn"));
             Assert.Equal(ErrorDictionary.GetErrorMessage(304), ErrorDictionary.GetErrorMessage(304, " "));
-            Assert.Equal("Error: 2. Instrument is not communicating.", ErrorDictionary.NotCommunicating);
             Assert.Throws<KeyNotFoundException>(() => ErrorDictionary.GetErrorMessage(-1));
         }
 

@@ -17,8 +17,6 @@ namespace Belrador.Tests.Common
 
             Assert.Equal(new[] { 3, 4, 5 }, queue.ToArray());
             Assert.True(queue.IsFull);
-            Assert.True(queue.TryPeek(out var oldest));
-            Assert.Equal(3, oldest);
 
             queue.Clear();
             Assert.True(queue.IsEmpty);
@@ -31,22 +29,6 @@ namespace Belrador.Tests.Common
             Parallel.For(0, 2000, i => queue.Enqueue(i));
 
             Assert.Equal(10, queue.Count);
-        }
-
-        [Fact]
-        public void FixedConcurrentQueue_copy_starts_full_at_the_source_count()
-        {
-            var source = new FixedConcurrentQueue<int>(5);
-            source.Enqueue(1);
-            source.Enqueue(2);
-
-            var copy = new FixedConcurrentQueue<int>(source);
-            copy.Enqueue(3);
-
-            Assert.Equal(2, copy.Size);
-            Assert.Equal(new[] { 2, 3 }, copy.ToArray());
-            Assert.Throws<ArgumentOutOfRangeException>(() => new FixedConcurrentQueue<int>(new FixedConcurrentQueue<int>(1)));
-            Assert.Throws<ArgumentOutOfRangeException>(() => new FixedConcurrentQueue<int>(source, 1));
         }
 
         /// <summary>

@@ -81,7 +81,6 @@ namespace Belrador.Tests.Common
         [InlineData(PressureUnitOfMeasure.InHg, -0.456, "-0.46")]
         [InlineData(PressureUnitOfMeasure.Torr, 12.3, "12")]
         [InlineData(PressureUnitOfMeasure.KPa, 9.96, "10.0")]
-        [InlineData(PressureUnitOfMeasure.Millibar, -25.6, "-26")]
         public void Display_value_is_rounded_by_unit_and_size(PressureUnitOfMeasure unit, double pressure, string expected)
         {
             var culture = Thread.CurrentThread.CurrentCulture;

@@ -53,7 +53,7 @@ namespace Belrador.Logging
                 fileName = DEFAULT_FILE_NAME;
             }
 
-            return Path.Combine(directory, Path.HasExtension(fileName) ? fileName : fileName + EXTENSION);
+            return Path.Combine(directory, fileName + EXTENSION);
         }
         #endregion
     }

@@ -101,19 +101,19 @@ namespace Belrador.Modbus.Controllers.OvenController
         }
 
         /// <summary>
-        /// Writes the setpoint; the heater then regulates to it.
+        /// Writes the setpoint; the heater then regulates to it. <see cref="Setpoint"/> takes it
+        /// only when the controller accepted it.
         /// </summary>
-        /// <returns>True when the controller accepted it; otherwise false.</returns>
-        public bool SetSetpoint(double setpoint)
+        public void SetSetpoint(double setpoint)
         {
-            if (IsDisabled) { return false; }
+            if (IsDisabled) { return; }
 
             lock (_Lock)
             {
-                if (!_Master.WriteSingleRegister(OV4x8Registers.SLAVE_ADDRESS, OV4x8Registers.SETPOINT, ToRegister(setpoint))) { return false; }
-
-                Setpoint = setpoint;
-                return true;
+                if (_Master.WriteSingleRegister(OV4x8Registers.SLAVE_ADDRESS, OV4x8Registers.SETPOINT, ToRegister(setpoint)))
+                {
+                    Setpoint = setpoint;
+                }
             }
         }
 
@@ -122,7 +122,7 @@ namespace Belrador.Modbus.Controllers.OvenController
         /// </summary>
         public void TurnOffHeater()
         {
-            _ = SetSetpoint(0d);
+            SetSetpoint(0d);
         }
 
         /// <summary>

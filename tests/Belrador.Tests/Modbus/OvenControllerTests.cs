@@ -29,11 +29,10 @@ namespace Belrador.Tests.Modbus
             var oven = Create(type, comport, published);
 
             oven.Communicate();
-            oven.TurnOffHeater();
+            oven.SetSetpoint(100);
 
             Assert.True(oven.IsDisabled);
             Assert.False(oven.IsCommunicating);
-            Assert.False(oven.SetSetpoint(100));
             Assert.False(oven.SendTemperatureFormat(true));
             Assert.Equal(0d, oven.Setpoint);
             Assert.Empty(published);
@@ -46,11 +45,10 @@ namespace Belrador.Tests.Modbus
             var oven = Create(OvenControllerType.OV_4x8, 250, published);
 
             oven.Communicate();
-            oven.TurnOffHeater();
+            oven.SetSetpoint(100);
 
             Assert.False(oven.IsDisabled);
             Assert.False(oven.IsCommunicating);
-            Assert.False(oven.SetSetpoint(100));
             Assert.False(oven.SendTemperatureFormat(true));
             Assert.Equal(0d, oven.Setpoint);
             Assert.Empty(published);

@@ -23,8 +23,15 @@ namespace Belrador.Logging
         /// <param name="logTime">Whether the line starts with the time.</param>
         public static void WriteToLog(string directory, string message, string fileName = "", bool logTime = true)
         {
-            var line = logTime ? $"{DateTime.Now:MM/dd/yyyy HH:mm:ss.fff} - {message}" : message;
-            LogWriter.WriteToFile(GetFilePath(directory, fileName), line);
+            try
+            {
+                var line = logTime ? $"{DateTime.Now:MM/dd/yyyy HH:mm:ss.fff} - {message}" : message;
+                LogWriter.WriteToFile(GetFilePath(directory, fileName), line);
+            }
+            catch
+            {
+                // An invalid path must not break the caller, which is mostly a catch block.
+            }
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace Belrador.Tests.App
 {
     /// <summary>
-    /// Paths roots every folder at "C:\" and has no setting to move it. On Linux "C:\SmartLabs\..."
+    /// Paths roots every folder at "C:\" and has no setting to move it. On Linux such a path
     /// is a relative file name, so pointing the current directory at a temp folder puts all of the
     /// program's folders and files there. The directory is left there: the board and oven timers
     /// that the tests start keep running until the process ends.

@@ -6,6 +6,7 @@ using Belrador.Modbus.Enums;
 using TalreBex.Infrastructure.Constants;
 using TalreBex.Infrastructure.Directories;
 using TalreBex.Modules.Configuration.ViewModels;
+using TalreBex.Modules.LeakCheck.ViewModels;
 using TalreBex.Modules.Methods.ViewModels;
 using TalreBex.Modules.Override.ViewModels;
 using Xunit;
@@ -13,7 +14,8 @@ using Xunit;
 namespace Belrador.Tests.App
 {
     /// <summary>
-    /// The METHOD tab and SETTINGS files: save, load back, and the ranges a value must keep.
+    /// The METHOD tab and SETTINGS files: save and load back; the ranges a value of these and of
+    /// the LEAK CHECK file must keep.
     /// </summary>
     [Collection("App")]
     public class FileViewModelTests
@@ -86,6 +88,7 @@ namespace Belrador.Tests.App
         [InlineData(typeof(MethodViewModel), nameof(MethodViewModel.HeaterSetPoint), 156, 155)]
         [InlineData(typeof(MethodViewModel), nameof(MethodViewModel.UnheatedCycles), 0, 1)]
         [InlineData(typeof(ConfigurationViewModel), nameof(ConfigurationViewModel.HighVacOffMTorr), 49, 50)]
+        [InlineData(typeof(LeakCheckViewModel), nameof(LeakCheckViewModel.HoldVacuumDuration), 0.1, 0.2)]
         public void FileViewModel_RejectsAValueOutOfItsRange(Type viewModelType, string property, double outside, double bound)
         {
             // A new method has no heated cycles, so it needs at least one unheated cycle.

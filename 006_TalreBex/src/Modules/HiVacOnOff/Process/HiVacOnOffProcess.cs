@@ -3,7 +3,6 @@ using Belrador.Common.Globalization.Dictionaries;
 using Belrador.Common.Modules.Process;
 using TalreBex.Infrastructure.Enums;
 using TalreBex.Models.Core;
-using TalreBex.Modules.HiVacOnOff.Process.Parameters;
 using TalreBex.Modules.HiVacOnOff.Process.Steps;
 using Prism.Events;
 
@@ -49,11 +48,9 @@ namespace TalreBex.Modules.HiVacOnOff.Process
         /// </summary>
         protected override bool PerformProcess(object obj)
         {
-            var parameters = new HiVacOnOffParameters(_Core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel(), ProcessStatusPublisher);
-
             if (Convert.ToInt32(obj) != HIGH_VAC_ON)
             {
-                return !PerformWork(new S02_HiVacOff(_Core, parameters));
+                return !PerformWork(new S02_HiVacOff(_Core, ProcessStatusPublisher));
             }
 
             // The configuration resolved at start-up decides, so Autodetect counts as the model
@@ -64,7 +61,7 @@ namespace TalreBex.Modules.HiVacOnOff.Process
                 return true;
             }
 
-            return !PerformWork(new S01_HiVacOn(_Core, parameters));
+            return !PerformWork(new S01_HiVacOn(_Core, ProcessStatusPublisher));
         }
 
         #endregion

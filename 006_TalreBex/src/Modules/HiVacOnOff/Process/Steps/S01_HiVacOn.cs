@@ -1,9 +1,9 @@
 using Belrador.Common.Globalization.Dictionaries;
+using Belrador.Common.Modules.Process;
 using Belrador.Common.Utils;
 using TalreBex.Constants;
 using TalreBex.Infrastructure.Models.Base;
 using TalreBex.Models.Core;
-using TalreBex.Modules.HiVacOnOff.Process.Parameters;
 
 namespace TalreBex.Modules.HiVacOnOff.Process.Steps
 {
@@ -11,7 +11,7 @@ namespace TalreBex.Modules.HiVacOnOff.Process.Steps
     /// Starts the high vacuum pump through the remote lines: the start code, then neutral after the
     /// minimum delay. The start is refused while the manifold is above the start-up psia limit.
     /// </summary>
-    internal sealed class S01_HiVacOn : StepBase<HiVacOnOffParameters>
+    internal sealed class S01_HiVacOn : StepBase
     {
         #region Private Fields
 
@@ -26,8 +26,8 @@ namespace TalreBex.Modules.HiVacOnOff.Process.Steps
 
         #region Constructor
 
-        public S01_HiVacOn(CoreBase core, HiVacOnOffParameters parameters)
-            : base(core, parameters, "HiVacOn")
+        public S01_HiVacOn(CoreBase core, IProcessStatusPublisher processStatusPublisher)
+            : base(core, processStatusPublisher, "HiVacOn")
         {
         }
 

@@ -1,7 +1,7 @@
+using Belrador.Common.Modules.Process;
 using TalreBex.Constants;
 using TalreBex.Infrastructure.Models.Base;
 using TalreBex.Models.Core;
-using TalreBex.Modules.HiVacOnOff.Process.Parameters;
 
 namespace TalreBex.Modules.HiVacOnOff.Process.Steps
 {
@@ -9,12 +9,12 @@ namespace TalreBex.Modules.HiVacOnOff.Process.Steps
     /// Stops the high vacuum pump: closes the high vacuum valve, sends the stop code, then neutral
     /// after the minimum delay.
     /// </summary>
-    internal sealed class S02_HiVacOff : StepBase<HiVacOnOffParameters>
+    internal sealed class S02_HiVacOff : StepBase
     {
         #region Constructor
 
-        public S02_HiVacOff(CoreBase core, HiVacOnOffParameters parameters)
-            : base(core, parameters, "HiVacOff")
+        public S02_HiVacOff(CoreBase core, IProcessStatusPublisher processStatusPublisher)
+            : base(core, processStatusPublisher, "HiVacOff")
         {
         }
 

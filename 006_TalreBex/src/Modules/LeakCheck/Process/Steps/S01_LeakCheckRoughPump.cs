@@ -23,7 +23,7 @@ namespace TalreBex.Modules.LeakCheck.Process.Steps
         #region Constructor
 
         public S01_LeakCheckRoughPump(CoreBase core, LeakCheckParameters parameters)
-            : base(core, parameters, "LeakCheckRoughPump", 500)
+            : base(core, parameters, "LeakCheckRoughPump")
         {
             TimeOutMinutes = 60;
             _RoughPumpTarget = Parameters.Method.RoughPumpTarget;

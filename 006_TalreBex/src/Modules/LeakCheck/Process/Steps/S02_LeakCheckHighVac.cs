@@ -24,7 +24,7 @@ namespace TalreBex.Modules.LeakCheck.Process.Steps
         #region Constructor
 
         public S02_LeakCheckHighVac(CoreBase core, LeakCheckParameters parameters)
-            : base(core, parameters, "LeakCheckHighVac", 500)
+            : base(core, parameters, "LeakCheckHighVac")
         {
             TimeOutMinutes = 240;
             _HighVacTarget = Parameters.Method.HighVacTarget;

@@ -1,5 +1,4 @@
 using Belrador.Common.Globalization.Dictionaries;
-using Belrador.Common.Modules.StepStatus.Enums;
 using Belrador.Common.Utils;
 using TalreBex.Infrastructure.Models.Base;
 using TalreBex.Models.Core;
@@ -28,20 +27,14 @@ namespace TalreBex.Modules.LeakCheck.Process.Steps.Base
 
         #region Constructor
 
-        public LeakCheckStepBase(CoreBase core, LeakCheckParameters parameters, string id, int interval = 500)
-            : base(core, parameters, id, interval)
+        public LeakCheckStepBase(CoreBase core, LeakCheckParameters parameters, string id)
+            : base(core, parameters, id)
         {
         }
 
         #endregion
 
         #region Inherited Methods
-
-        protected override bool Start()
-        {
-            SetStepState(StepStatusTypes.AutoControl);
-            return base.Start();
-        }
 
         protected override void OnTickBeginning()
         {

@@ -9,7 +9,7 @@ namespace TalreBex.Modules.LeakCheck.Models
     /// Represents a leak check file.
     /// </summary>
     [Serializable]
-    public class LeakCheckModel : BindableBase, ILeakCheckModel, IFileModel<LeakCheckModel>, IShallowCloneable<LeakCheckModel>
+    public class LeakCheckModel : BindableBase, IFileModel<LeakCheckModel>, IShallowCloneable<LeakCheckModel>
     {
         #region Fields
 

@@ -13,7 +13,7 @@ namespace TalreBex.Modules.LeakCheck.ViewModels
     ///     Represents a leak check file. The LeakCheck tab edits this instance and the leak check
     ///     process runs a snapshot of it.
     /// </summary>
-    public class LeakCheckViewModel : IOViewModelBase<LeakCheckModel>, IFileViewModel<LeakCheckModel>, ILeakCheckModel
+    public class LeakCheckViewModel : IOViewModelBase<LeakCheckModel>, IFileViewModel<LeakCheckModel>
     {
         #region Fields
 

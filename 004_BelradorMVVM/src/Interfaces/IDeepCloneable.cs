@@ -12,13 +12,10 @@ namespace Belrador.MVVM.Interfaces
     }
 
     /// <summary>
-    /// Typed form of <see cref="IDeepCloneable"/>.
+    /// Typed form of <see cref="IDeepCloneable"/>. No caller asks for a typed copy, so it adds no
+    /// members.
     /// </summary>
     public interface IDeepCloneable<T> : IDeepCloneable
     {
-        /// <summary>
-        /// Returns a copy that shares no mutable state with this object.
-        /// </summary>
-        new T DeepClone();
     }
 }

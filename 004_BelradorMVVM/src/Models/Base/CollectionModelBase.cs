@@ -28,16 +28,10 @@ namespace Belrador.MVVM.Models.Base
         #endregion Properties
 
         #region IDisposable Implementation
-        public void Dispose()
-        {
-            Dispose(true);
-            GC.SuppressFinalize(this);
-        }
-
         /// <summary>
-        /// This base holds nothing to release; derived models release theirs here.
+        /// The model holds nothing to release.
         /// </summary>
-        protected virtual void Dispose(bool disposing)
+        public void Dispose()
         {
         }
         #endregion IDisposable Implementation

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Xml;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 
 namespace Belrador.MVVM.Utils.Serialization
@@ -44,31 +44,13 @@ namespace Belrador.MVVM.Utils.Serialization
         {
             try
             {
-                using (var reader = XmlReader.Create(path))
-                {
-                    reader.MoveToContent();
-                    if (reader.IsEmptyElement)
-                    {
-                        return string.Empty;
-                    }
-
-                    reader.Read();
-                    while (reader.MoveToContent() == XmlNodeType.Element)
-                    {
-                        if (reader.LocalName == "Version")
-                        {
-                            return reader.ReadElementContentAsString();
-                        }
-                        reader.Skip();
-                    }
-                }
+                return XDocument.Load(path).Root?.Element("Version")?.Value ?? string.Empty;
             }
             catch (Exception)
             {
                 // An unreadable file has no version.
+                return string.Empty;
             }
-
-            return string.Empty;
         }
 
         /// <summary>

@@ -13,16 +13,13 @@ namespace Belrador.Common.Modules.StepStatus.Events
     }
 
     /// <summary>
-    /// The step items, and the index of the item shown as current at first.
+    /// The step items. The selected index is not used: the step display follows StepChangedEvent.
     /// </summary>
     public class StepItemsAddedEventArgs : GenericChangedEventArgs<IEnumerable<StepItem>>
     {
         public StepItemsAddedEventArgs(IEnumerable<StepItem> stepItems, int selectedIndex)
             : base(stepItems)
         {
-            SelectedIndex = selectedIndex;
         }
-
-        public int SelectedIndex { get; }
     }
 }

@@ -46,9 +46,7 @@ namespace Belrador.Common.Modules.TabControl.ViewModels
             get => _SelectedItem;
             set
             {
-                if (_SelectedItem != null) { _SelectedItem.IsSelected = false; }
                 SetProperty(ref _SelectedItem, value);
-                if (value != null) { value.IsSelected = true; }
                 SelectedViewModel = value?.ViewModel;
             }
         }

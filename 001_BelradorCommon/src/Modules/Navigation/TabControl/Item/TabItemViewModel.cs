@@ -1,19 +1,12 @@
 using System;
-using Prism.Mvvm;
 
 namespace Belrador.Common.Modules.Navigation.TabControl.Item
 {
     /// <summary>
     /// One tab: its view, header and the view model shown in it.
     /// </summary>
-    public class TabItemViewModel : BindableBase
+    public class TabItemViewModel
     {
-        #region Private Fields
-
-        private bool _IsSelected;
-
-        #endregion Private Fields
-
         #region Constructor
 
         public TabItemViewModel(Enum view, string header, object viewModel)
@@ -32,12 +25,6 @@ namespace Belrador.Common.Modules.Navigation.TabControl.Item
         public string Header { get; }
 
         public object ViewModel { get; }
-
-        public bool IsSelected
-        {
-            get => _IsSelected;
-            set => SetProperty(ref _IsSelected, value);
-        }
 
         #endregion Properties
     }

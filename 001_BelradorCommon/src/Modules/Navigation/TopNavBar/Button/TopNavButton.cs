@@ -18,12 +18,11 @@ namespace Belrador.Common.Modules.Navigation.TopNavBar.Button
 
         #region Constructor
 
-        internal TopNavButton(TopNavButtonType buttonType, TView? view, string text, object icon, bool isDefaultSelected, bool isViewSelectedByLeftNav)
+        internal TopNavButton(TopNavButtonType buttonType, TView? view, string text, bool isDefaultSelected, bool isViewSelectedByLeftNav)
         {
             ButtonType = buttonType;
             View = view;
             Text = text;
-            Icon = icon;
             IsDefaultSelected = isDefaultSelected;
             IsViewSelectedByLeftNav = isViewSelectedByLeftNav;
         }
@@ -40,8 +39,6 @@ namespace Belrador.Common.Modules.Navigation.TopNavBar.Button
         public TView? View { get; }
 
         public string Text { get; }
-
-        public object Icon { get; }
 
         /// <summary>
         /// Selected when the bar selects its default button.

@@ -25,19 +25,19 @@ namespace Belrador.Common.Modules.Navigation.TopNavBar.Map
         #region Protected Methods
 
         /// <summary>
-        /// A button that shows a view.
+        /// A button that shows a view. The icon is not shown (every caller passes none).
         /// </summary>
         protected void RegisterButtonToView(TopNavButtonType type, TView view, string text, object icon, bool isDefaultSelected, bool isViewSelectedByLeftNav)
         {
-            _Buttons.Add(new TopNavButton<TView>(type, view, text, icon, isDefaultSelected, isViewSelectedByLeftNav));
+            _Buttons.Add(new TopNavButton<TView>(type, view, text, isDefaultSelected, isViewSelectedByLeftNav));
         }
 
         /// <summary>
-        /// A button without a view of its own.
+        /// A button without a view of its own. The icon is not shown.
         /// </summary>
         protected void RegisterButton(TopNavButtonType type, string text, object icon, bool isDefaultSelected, bool isViewSelectedByLeftNav)
         {
-            _Buttons.Add(new TopNavButton<TView>(type, null, text, icon, isDefaultSelected, isViewSelectedByLeftNav));
+            _Buttons.Add(new TopNavButton<TView>(type, null, text, isDefaultSelected, isViewSelectedByLeftNav));
         }
 
         #endregion Protected Methods

@@ -130,11 +130,6 @@ namespace Belrador.MVVM.Models.Base
         #region Private Methods
         private void ValidateProperty(PropertyInfo property)
         {
-            if (!property.CanRead || property.GetIndexParameters().Length > 0)
-            {
-                return;
-            }
-
             var attributes = property.GetCustomAttributes<ValidationAttribute>(true).ToArray();
             if (attributes.Length == 0)
             {
@@ -156,32 +151,21 @@ namespace Belrador.MVVM.Models.Base
         }
 
         /// <summary>
-        /// Finds the bound of the first numeric [Range] the value falls outside of.
+        /// Finds the bound of the first [Range] the value falls outside of. Every [Range] of the
+        /// view models is numeric.
         /// </summary>
         private static bool TryGetNearestRangeBound(IEnumerable<ValidationAttribute> attributes, object value, Type propertyType, out object bound)
         {
             bound = null;
-            if (!(value is IConvertible))
-            {
-                return false;
-            }
-
             foreach (var range in attributes.OfType<RangeAttribute>())
             {
-                try
+                var number = Convert.ToDouble(value);
+                var minimum = Convert.ToDouble(range.Minimum);
+                var maximum = Convert.ToDouble(range.Maximum);
+                if (number < minimum || number > maximum)
                 {
-                    var number = Convert.ToDouble(value);
-                    var minimum = Convert.ToDouble(range.Minimum);
-                    var maximum = Convert.ToDouble(range.Maximum);
-                    if (number < minimum || number > maximum)
-                    {
-                        bound = Convert.ChangeType(number < minimum ? range.Minimum : range.Maximum, propertyType);
-                        return true;
-                    }
-                }
-                catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException)
-                {
-                    // Not a numeric range (for example dates); it is only reported.
+                    bound = Convert.ChangeType(number < minimum ? range.Minimum : range.Maximum, propertyType);
+                    return true;
                 }
             }
 

@@ -32,13 +32,10 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Button.Navigation
     /// </summary>
     public class LeftNavViewToggleItem : LeftNavBarItemBase
     {
-        internal LeftNavViewToggleItem(Enum view, string text, ICommand toggleCommand, TopNavButtonType? parentButtonType, Guid parentId)
+        internal LeftNavViewToggleItem(string text, ICommand toggleCommand, TopNavButtonType? parentButtonType, Guid parentId)
             : base(text, toggleCommand, null, parentButtonType, parentId)
         {
-            View = view;
         }
-
-        public Enum View { get; }
     }
 
     /// <summary>

@@ -39,8 +39,11 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Button.Navigation
         public LeftNavSingleLineCommandItem CreateSingleLineCommand(ICommand command, string text, object commandParameter = null)
             => new LeftNavSingleLineCommandItem(command, text, commandParameter, _ParentButtonType, _ParentId);
 
+        /// <param name="view">The toggled view; the entry needs only its command.</param>
+        /// <param name="text">The entry's text.</param>
+        /// <param name="toggleCommand">Shows or hides the view.</param>
         public LeftNavViewToggleItem CreateViewToggleCommand(TView view, string text, ICommand toggleCommand)
-            => new LeftNavViewToggleItem(view, text, toggleCommand, _ParentButtonType, _ParentId);
+            => new LeftNavViewToggleItem(text, toggleCommand, _ParentButtonType, _ParentId);
 
         /// <param name="view">The view shown when the entry is selected.</param>
         /// <param name="groupId">Entries sharing a group id exclude each other.</param>

@@ -9,10 +9,6 @@ namespace Belrador.Common.Modules.Process
     /// </summary>
     public interface IProcessStatusPublisher
     {
-        string Name { get; }
-
-        string ProcessGroup { get; }
-
         void PublishStatus(string status);
 
         void PublishError(string error);

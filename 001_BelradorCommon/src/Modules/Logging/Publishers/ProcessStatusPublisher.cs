@@ -17,6 +17,8 @@ namespace Belrador.Common.Modules.Logging.Publishers
         #region Private Fields
 
         private readonly IEventAggregator _EventAggregator;
+        private readonly string _Name;
+        private readonly string _ProcessGroup;
 
         #endregion Private Fields
 
@@ -25,37 +27,29 @@ namespace Belrador.Common.Modules.Logging.Publishers
         public ProcessStatusPublisher(IEventAggregator eventAggregator, string name, string processGroup)
         {
             _EventAggregator = eventAggregator;
-            Name = name;
-            ProcessGroup = processGroup;
+            _Name = name;
+            _ProcessGroup = processGroup;
         }
 
         #endregion Constructor
-
-        #region Properties
-
-        public string Name { get; }
-
-        public string ProcessGroup { get; }
-
-        #endregion Properties
 
         #region Public Methods
 
         public void PublishStatus(string status)
         {
-            _EventAggregator?.GetEvent<ProcessStatusChangedEvent>().Publish(new ProcessStatusChangedEventArgs(status, Name, ProcessGroup));
+            _EventAggregator?.GetEvent<ProcessStatusChangedEvent>().Publish(new ProcessStatusChangedEventArgs(status, _Name, _ProcessGroup));
         }
 
         public void PublishError(string error)
         {
-            _EventAggregator?.GetEvent<ProcessErrorChangedEvent>().Publish(new ProcessErrorChangedEventArgs(error, Name, ProcessGroup));
+            _EventAggregator?.GetEvent<ProcessErrorChangedEvent>().Publish(new ProcessErrorChangedEventArgs(error, _Name, _ProcessGroup));
         }
 
         public void ClearError() => PublishError(string.Empty);
 
         public void PublishElapsed(TimeSpan elapsed)
         {
-            _EventAggregator?.GetEvent<ProcessElapsedChangedEvent>().Publish(new ProcessElapsedChangedEventArgs(elapsed, Name, ProcessGroup));
+            _EventAggregator?.GetEvent<ProcessElapsedChangedEvent>().Publish(new ProcessElapsedChangedEventArgs(elapsed, _Name, _ProcessGroup));
         }
 
         public void PublishStepState(string stepId, StepStatusTypes state)

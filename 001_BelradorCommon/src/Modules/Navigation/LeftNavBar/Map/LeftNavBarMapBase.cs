@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Belrador.Common.Modules.Interfaces;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Button.Navigation;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Factory.Parameters;
@@ -25,17 +24,17 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Map
         private readonly List<ILeftNavBarItemParameters> _Items = new List<ILeftNavBarItemParameters>();
         private readonly ProcessMapBase<TProcess> _ProcessMap;
         private readonly ViewModelMapBase<TView> _ViewModelMap;
-        private readonly TopNavBarMapBase<TView> _TopNavBarMap;
 
         #endregion Private Fields
 
         #region Constructor
 
+        /// <param name="topNavBarMap">The top bar the groups belong to; the entries need only the
+        /// buttons' types, so it is not kept.</param>
         protected LeftNavBarMapBase(ProcessMapBase<TProcess> processMap, ViewModelMapBase<TView> viewModelMap, TopNavBarMapBase<TView> topNavBarMap)
         {
             _ProcessMap = processMap;
             _ViewModelMap = viewModelMap;
-            _TopNavBarMap = topNavBarMap;
         }
 
         #endregion Constructor
@@ -49,17 +48,10 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Map
         #region Protected Methods
 
         /// <summary>
-        /// A factory for the group of a top button; the button must be registered in the top bar
-        /// map, or the group could never be shown.
+        /// A factory for the group of a top button.
         /// </summary>
         protected LeftNavNavigationSectionFactory<TView> GetNewTopNavChildSectionFactory(TopNavButtonType buttonType)
-        {
-            if (!_TopNavBarMap.Buttons.Any(x => x.ButtonType == buttonType))
-            {
-                throw new ArgumentException($"No top navigation button {buttonType} is registered.", nameof(buttonType));
-            }
-            return new LeftNavNavigationSectionFactory<TView>(buttonType, Guid.Empty);
-        }
+            => new LeftNavNavigationSectionFactory<TView>(buttonType, Guid.Empty);
 
         /// <summary>
         /// A factory for entries shown only while the navigation entry <paramref name="parentUniqueId"/>

@@ -31,11 +31,6 @@ namespace Belrador.MVVM.Utils.FileBackUp
         {
             try
             {
-                if (!File.Exists(_FilePath))
-                {
-                    return false;
-                }
-
                 File.Copy(_FilePath, _BackUpFilePath, true);
                 return true;
             }

@@ -173,15 +173,13 @@ namespace Belrador.MVVM.Models.Base
         }
 
         /// <summary>
-        /// Stores the property's errors and raises ErrorsChanged (and HasErrors) only when they
-        /// differ from the stored ones.
+        /// Stores the property's errors and raises ErrorsChanged only when they differ from the
+        /// stored ones.
         /// </summary>
         private void SetErrors(string propertyName, List<string> errors)
         {
-            bool hadErrors;
             lock (_ErrorsByPropertyName)
             {
-                hadErrors = _ErrorsByPropertyName.Count > 0;
                 _ErrorsByPropertyName.TryGetValue(propertyName, out var oldErrors);
                 if ((oldErrors ?? new List<string>()).SequenceEqual(errors))
                 {
@@ -199,10 +197,6 @@ namespace Belrador.MVVM.Models.Base
             }
 
             ErrorsChanged?.Invoke(this, new DataErrorsChangedEventArgs(propertyName));
-            if (hadErrors != HasErrors)
-            {
-                RaisePropertyChanged(nameof(HasErrors));
-            }
         }
         #endregion Private Methods
     }

@@ -13,12 +13,6 @@ namespace Belrador.MVVM.ViewModels.Base
         private TModel _Model;
         #endregion Private Fields
 
-        #region Constructors
-        protected BelradorFileViewModelBase() : base()
-        {
-        }
-        #endregion Constructors
-
         #region Properties
         protected override TModel Model
         {

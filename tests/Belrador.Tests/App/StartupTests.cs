@@ -1,9 +1,13 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.SLX.Events;
 using Prism.Events;
 using TalreBex.Infrastructure.Directories;
+using TalreBex.Infrastructure.Enums;
+using TalreBex.Models.Core;
 using TalreBex.Properties;
 using Xunit;
 
@@ -56,6 +60,22 @@ namespace Belrador.Tests.App
             eventAggregator.GetEvent<UnicardCommunicationEvent>().Subscribe(e => isCommunicating = e.Value);
             instrument.Refresh();
             Assert.True(isCommunicating);
+        }
+
+        [Fact]
+        public void CoreTick_PublishesTheUpTime()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = AppStartup.BuildInstrument(eventAggregator, out var startupParameters);
+            // AlwaysOn/AlwaysOff would execute the high vacuum command, which cannot run here.
+            startupParameters.Configuration.AutostartStatus = Autostart.NoChange;
+            TimeSpan? upTime = null;
+            eventAggregator.GetEvent<ApplicationUpTimeChangedEvent>().Subscribe(e => upTime = e.Value);
+
+            using (new Core(eventAggregator, instrument, startupParameters))
+            {
+                Assert.True(AppStartup.WaitFor(() => upTime.HasValue));
+            }
         }
     }
 }

@@ -46,8 +46,7 @@ namespace TalreBex.Infrastructure.Maps
             // Load points at the method view model inside the display tab, not the method editor.
             var method = GetViewModel<TabDisplayViewModel>(Views.Display).DisplayViewModel.MethodViewModel;
 
-            // Clicking the FILE header itself also starts cleaning.
-            var cleanParent = navChildFactory.CreateItemContainer("FILE", expanded: false, command: GetProcess<CleaningProcess>(ProcessType.Cleaning).StartCommand);
+            var cleanParent = navChildFactory.CreateItemContainer("FILE", expanded: false);
             cleanParent.AddChildren(new List<ILeftNavBarItemParameters>
             {
                 navChildFactory.CreateSubCommand(method.LoadCommand, "Load Cleaning Method"),
@@ -70,7 +69,6 @@ namespace TalreBex.Infrastructure.Maps
             var navChildFactory = GetNewTopNavChildSectionFactory(TopNavButtonType.Method);
             var method = GetViewModel<MethodViewModel>(Views.Method);
 
-            // Unlike the display group, this header carries no command.
             var cleanParent = navChildFactory.CreateItemContainer("FILE", expanded: false);            
             cleanParent.AddChildren(new List<ILeftNavBarItemParameters>
             {

@@ -30,8 +30,8 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Button.Navigation
 
         #region Public Methods
 
-        public LeftNavItemContainer CreateItemContainer(string header, bool expanded = false, ICommand command = null)
-            => new LeftNavItemContainer(header, expanded, command, _ParentButtonType, _ParentId);
+        public LeftNavItemContainer CreateItemContainer(string header, bool expanded = false)
+            => new LeftNavItemContainer(header, expanded, _ParentButtonType, _ParentId);
 
         public LeftNavSubCommandItem CreateSubCommand(ICommand command, string text)
             => new LeftNavSubCommandItem(command, text, _ParentButtonType, _ParentId);

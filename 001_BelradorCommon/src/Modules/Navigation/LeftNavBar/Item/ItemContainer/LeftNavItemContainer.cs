@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Windows.Input;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Factory.Parameters;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Item.Base;
 using Belrador.Common.Modules.Navigation.TopNavBar.Enums;
@@ -9,8 +8,7 @@ using Belrador.Common.Modules.Navigation.TopNavBar.Enums;
 namespace Belrador.Common.Modules.Navigation.LeftNavBar.Item.ItemContainer
 {
     /// <summary>
-    /// An expandable header (such as FILE) holding sub-commands; the header itself may carry a
-    /// command.
+    /// An expandable header (such as FILE) holding sub-commands.
     /// </summary>
     public class LeftNavItemContainer : LeftNavBarItemBase
     {
@@ -22,8 +20,8 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Item.ItemContainer
 
         #region Constructor
 
-        internal LeftNavItemContainer(string header, bool expanded, ICommand command, TopNavButtonType? parentButtonType, Guid parentId)
-            : base(header, command, null, parentButtonType, parentId)
+        internal LeftNavItemContainer(string header, bool expanded, TopNavButtonType? parentButtonType, Guid parentId)
+            : base(header, null, null, parentButtonType, parentId)
         {
             _IsExpanded = expanded;
         }

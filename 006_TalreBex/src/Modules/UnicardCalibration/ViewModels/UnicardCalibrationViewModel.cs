@@ -72,6 +72,9 @@ namespace TalreBex.Modules.UnicardCalibration.ViewModels
          
             SubscribeToEvents();
 
+            // The view starts enabled and is then driven by IsBusyChangedEvent.
+            IsEnabled = true;
+
             // A fresh load matches what is stored, so nothing is pending until Apply runs.
             RequireSave = false;
         }      

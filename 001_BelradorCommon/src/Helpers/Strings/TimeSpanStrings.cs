@@ -8,10 +8,8 @@ namespace Belrador.Common.Helpers.Strings
     internal static class TimeSpanStrings
     {
         /// <summary>
-        /// Hours, minutes and seconds; days are not shown, so hours wrap past 24.
+        /// Hours, minutes and seconds; the hours count on past 24 (25 hours show as 25:00:00).
         /// </summary>
-        public const string TIME_FORMAT = @"hh\:mm\:ss";
-
-        public static string ToTimeString(TimeSpan value) => value.ToString(TIME_FORMAT);
+        public static string ToTimeString(TimeSpan value) => $@"{(int)value.TotalHours:00}:{value:mm\:ss}";
     }
 }

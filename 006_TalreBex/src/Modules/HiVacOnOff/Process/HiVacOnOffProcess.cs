@@ -43,7 +43,7 @@ namespace TalreBex.Modules.HiVacOnOff.Process
         #region Inherited Methods
 
         /// <summary>
-        /// The parameter arrives as an int from Core and as a string from the buttons; anything
+        /// The parameter is the int 1 or 0, from Core and from the HIVAC ON/OFF buttons; anything
         /// other than 1 turns the pump off. The result is true when the pump was not switched.
         /// </summary>
         protected override bool PerformProcess(object obj)

@@ -45,6 +45,8 @@ namespace Belrador.Common.Controls.Traps
             }
             else if (myTemp >= 20 & myTemp <= 40)
             {
+                myRecBlue.Opacity = 0.0;
+                myRecRed.Opacity = 0.0;
                 // 20 gives 4, so 0.4; 40 gives 8, so 0.8.
                 var newTemp = Math.Abs(myTemp / 5) / 10.0;
                 myRecBase.Opacity = newTemp;

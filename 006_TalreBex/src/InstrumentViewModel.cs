@@ -147,8 +147,9 @@ namespace TalreBex
 
         internal void CleanUp()
         {
-            // Called while the main window is closing to return the instrument to idle setpoints.
-            _Instrument.SetIdleSetpoints();
+            // Called while the main window is closing to return the instrument to idle setpoints;
+            // after a start-up error there is no instrument.
+            _Instrument?.SetIdleSetpoints();
         }
     }
 }

@@ -60,15 +60,17 @@ namespace Belrador.Tests.App
         }
 
         /// <summary>
-        /// A method that was never loaded or saved has no file name; a new method has no cycles.
+        /// A missing method or one that was never loaded or saved has no file name; a new method
+        /// has no cycles.
         /// </summary>
         [Theory]
+        [InlineData(null, 304)]
         [InlineData(false, 304)]
         [InlineData(true, 305)]
-        public void Process_RefusesAMethodWithoutFileOrCycles(bool hasFile, int error)
+        public void Process_RefusesAMethodWithoutFileOrCycles(bool? hasFile, int error)
         {
-            var method = new MethodViewModel();
-            if (hasFile)
+            var method = hasFile == null ? null : new MethodViewModel();
+            if (hasFile == true)
             {
                 Assert.True(method.SaveToPath(Paths.Current.Methods + "NoCycles." + FileExtensions.METHOD));
             }

@@ -93,10 +93,7 @@ namespace TalreBex.Infrastructure.ViewModels
             // Below 2000 mTorr the psia text is fixed at "< 0.00", so an mTorr change can also
             // change the psia text even though the psia reading itself has not moved.
             RaisePropertyChanged(@"MTorrDisplay");
-
-            // Updates Psia if low vacuum is < 0.3 and mtorr reading is > 2000
-            if (PsiaSensor.Value < 0.3 && MTorrSensor.Value > 2000)
-                RaisePropertyChanged(@"PsiaDisplay");
+            RaisePropertyChanged(@"PsiaDisplay");
         }
 
         /// <summary>

@@ -134,8 +134,8 @@ namespace TalreBex.Modules.Cleaning.Process
 
             if (!IsMethodValid()) { aborted = true; }
             if (!_Core.IsCommunicating) { SetStatus("Instrument is not communicating"); aborted = true; }
-            // Parameters are built even on an aborted run, because the final steps and the sound
-            // check below read them.
+            // Parameters are built even on an aborted run, because the sound check below reads
+            // them; with no method view model their method is null and only read when not aborted.
             var parameters = CreateParameters();
             if (!aborted)
             {
@@ -213,7 +213,7 @@ namespace TalreBex.Modules.Cleaning.Process
         {
             return new CleaningParameters(_Core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel(),
                                           ProcessStatusPublisher,
-                                          _ViewModel.ShallowCloneOfUnderLyingModel())
+                                          _ViewModel?.ShallowCloneOfUnderLyingModel())
             {
                 CycleHighVacOffTargetMtorr = _Core.ConfigurationViewModel.HighVacOffMTorr,
                 CycleHighVacOnTargetMtorr = _Core.ConfigurationViewModel.HighVacOnMTorr,

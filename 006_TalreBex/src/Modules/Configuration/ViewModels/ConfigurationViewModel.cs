@@ -29,8 +29,8 @@ namespace TalreBex.Modules.Configuration.ViewModels
         public ConfigurationViewModel()
             : base()
         {
-            // Under the designer no model is created, so Model stays null.
-            if (IsDesignTime) { return; }
+            // Under the designer the model holds design time values.
+            if (IsDesignTime) { InitializeForDesignTime(); return; }
 
 
             Initialize();

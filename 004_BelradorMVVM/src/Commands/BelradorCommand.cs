@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Input;
 using Prism.Mvvm;
 using System.Threading.Tasks;
+using Belrador.Logging;
 
 namespace Belrador.MVVM.Commands
 {
@@ -25,10 +26,15 @@ namespace Belrador.MVVM.Commands
         public event EventHandler CanExecuteChanged;
 
         /// <summary>
-        /// Raised after each background run finishes, on the UI thread, with a null sender.
+        /// Raised after each background run that finishes without an exception, on the UI thread,
+        /// with a null sender; an exception is written to the error log instead.
         /// </summary>
         public event EventHandler Completed;
         #endregion Public Events
+
+        #region Constants
+        private const string ERROR_LOG_PATH = @"C:\SmartLabs\Data\ErrorLogs\BelradorCommandErrorLog.txt";
+        #endregion Constants
 
         #region Protected Fields
         protected readonly Func<object, bool> _canExecuteMethod;
@@ -295,6 +301,11 @@ namespace Belrador.MVVM.Commands
         {
             // IsBusy is false by the time this runs, so the notification re-enables the command.
             RaisePropertyChanged(nameof(IsBusy));
+            if (e.Error != null)
+            {
+                ExceptionLogger.WriteToFile(e.Error, ERROR_LOG_PATH, true, true);
+                return;
+            }
             RaiseCompleted();
         }
         #endregion Private Methods

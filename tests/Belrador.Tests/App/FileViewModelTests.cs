@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.IO;
 using Belrador.Modbus.Enums;
+using Belrador.MVVM.ViewModels.Base;
 using TalreBex.Infrastructure.Constants;
 using TalreBex.Infrastructure.Directories;
 using TalreBex.Modules.Configuration.ViewModels;
 using TalreBex.Modules.LeakCheck.ViewModels;
+using TalreBex.Modules.Methods.Models;
 using TalreBex.Modules.Methods.ViewModels;
 using TalreBex.Modules.Override.ViewModels;
 using Xunit;
@@ -48,6 +50,44 @@ namespace Belrador.Tests.App
             Assert.Equal(250, loaded.HighVacPressure);
             Assert.Equal(0, loaded.DiluentPressure);
             Assert.True(loaded.CycleIsolationAndEvacuation);
+        }
+
+        /// <summary>
+        /// A repeated extension is trimmed from the file name only, never from its folders.
+        /// </summary>
+        [Fact]
+        public void MethodFile_SavedInAFolderNamedLikeItsExtension_KeepsThatFolder()
+        {
+            var folder = Paths.Current.Methods + "Runs." + FileExtensions.METHOD + "\\";
+            Directory.CreateDirectory(folder);
+            var method = new MethodViewModel();
+
+            Assert.True(method.SaveToPath(folder + "Saved." + FileExtensions.METHOD));
+            Assert.Equal(folder + "Saved." + FileExtensions.METHOD, method.FileName);
+            Assert.True(method.SaveToPath(folder + "Twice." + FileExtensions.METHOD + "." + FileExtensions.METHOD));
+            Assert.Equal(folder + "Twice." + FileExtensions.METHOD, method.FileName);
+        }
+
+        /// <summary>
+        /// A file view model that has not set its extension yet.
+        /// </summary>
+        private sealed class NoExtensionFile : IOViewModelBase<MethodModel>
+        {
+            protected override MethodModel Model { get; set; } = new MethodModel();
+
+            protected override void SetModelDefaultValues()
+            {
+            }
+        }
+
+        [Fact]
+        public void ExportFormat_SetBeforeTheExtension_IsKept()
+        {
+#pragma warning disable CS0618 // the obsolete name is the one that failed
+            var file = new NoExtensionFile { SelectedExportFormat = FileExtensions.METHOD };
+#pragma warning restore CS0618
+
+            Assert.Equal(FileExtensions.METHOD, file.DefaultSelectedExportFormat);
         }
 
         [Fact]

@@ -209,9 +209,9 @@ namespace Belrador.MVVM.ViewModels.Base
                 return;
             }
 
-            // Filter.Equals throws if Filter is null; events with another filter are ignored
-            // silently.
-            if (!Filter.Equals(e.Filter))
+            // A null filter matches only a null event filter; events with another filter are
+            // ignored silently.
+            if (!object.Equals(Filter, e.Filter))
             {
                 return;
             }

@@ -325,9 +325,9 @@ namespace Belrador.MVVM.ViewModels.Base
 				{
 					if (SetProperty(ref _DefaultSelectedExportFormat, value, nameof(DefaultSelectedExportFormat)))
 					{
-						// Unlike DefaultSelectedExportFormat, this does not check for an unset
-						// extension, and Dictionary throws on a null key.
-						if (!Extensions.ContainsKey(DefaultExtension) && !string.IsNullOrEmpty(value))
+						// As in DefaultSelectedExportFormat, nothing is registered while the
+						// extension is unset.
+						if (!string.IsNullOrEmpty(DefaultExtension) && !Extensions.ContainsKey(DefaultExtension) && !string.IsNullOrEmpty(value))
 						{
 							Extensions.Add(DefaultExtension, value);
 						}
@@ -902,10 +902,9 @@ namespace Belrador.MVVM.ViewModels.Base
 				foreach (KeyValuePair<string, string> extension in Extensions)
 				{
 					currentIndex++;
-					// Keys are compared with the selected extension upper-cased, so only keys
-					// stored in upper case can match; otherwise the first filter is used. The
-					// index is 1-based, as file dialogs expect.
-					if (extension.Key.Equals(SelectedFileExt.ToUpper()))
+					// Keys are compared with the selected extension ignoring case; with no match
+					// the first filter is used. The index is 1-based, as file dialogs expect.
+					if (string.Equals(extension.Key, SelectedFileExt, StringComparison.OrdinalIgnoreCase))
 					{
 						return currentIndex;
 					}
@@ -1139,13 +1138,16 @@ namespace Belrador.MVVM.ViewModels.Base
 		            return fileName;
 		        }
 
+		        // Only the file name is looked at and trimmed; the folders are kept as they are.
+		        var folder = fileName.Substring(0, fileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+		        var name = fileName.Substring(folder.Length);
 		        var extensionFound = false;
 		        var extensionToUse = "";
 		        // The first key contained anywhere in the name wins, in dictionary order, so a
 		        // short key that is a substring of a longer one can be picked first.
 		        foreach (var extension in Extensions.Keys)
 		        {
-		            if(fileName.Contains(extension))
+		            if(name.Contains(extension))
 		            {
 		                extensionFound = true;
 		                extensionToUse = extension;
@@ -1172,7 +1174,7 @@ namespace Belrador.MVVM.ViewModels.Base
 		        // back at the end. With "ab4.ini" as key, "Test1.ab4.ini.ab4.ini" loses each
 		        // ".ab4" and ".ini" and becomes "Test1.ab4.ini"; with "ab1", "Test1.ab1.ab1"
 		        // becomes "Test1.ab1".
-		        var localFileName = fileName;
+		        var localFileName = name;
                 //i.e. ini.ini or ab4.ini
 		        var derivedExtension = extensionToUse.Split('.');
 
@@ -1186,10 +1188,10 @@ namespace Belrador.MVVM.ViewModels.Base
 		        }
 		        else
 		        {
-		            localFileName = fileName.Replace(singleExtensionToUse, "");
+		            localFileName = name.Replace(singleExtensionToUse, "");
 		        }
 
-		        return localFileName + singleExtensionToUse;
+		        return folder + localFileName + singleExtensionToUse;
             }
 
             private void UpdateModelToCurrentVersion()

@@ -23,9 +23,8 @@ namespace Belrador.Common.Collections
         {
             get
             {
-                // Average on an empty sequence throws, but FlowRates stays empty only until the
-                // first Enqueue.
-                return _FlowRates.Average();
+                // Until two readings apart in time are held no rate exists, and the flow is 0.
+                return _FlowRates.DefaultIfEmpty().Average();
             }
         }
 
@@ -46,9 +45,14 @@ namespace Belrador.Common.Collections
 
             double time = this.Last().DT.Subtract(this.First().DT).TotalSeconds;
 
+            // With only one item the time is 0 and no rate can be computed, so none is queued.
+            if (time == 0)
+            {
+                return;
+            }
+
             // (ΔP/atm)·V gives a volume at atmosphere, and 60/seconds makes it per minute. For
-            // example ΔP 1.47 at atm 14.7 with V 6 over 30 s gives 0.6·2 = 1.2. With only one item
-            // the time is 0, so the result is infinity or NaN.
+            // example ΔP 1.47 at atm 14.7 with V 6 over 30 s gives 0.6·2 = 1.2.
             double flowRate = ((pDiff / _Atmosphere) * _CanisterVolume) * (60 / time);
 
             _FlowRates.Enqueue(flowRate);

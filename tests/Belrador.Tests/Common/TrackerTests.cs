@@ -50,7 +50,7 @@ namespace Belrador.Tests.Common
 
         /// <summary>
         /// Each enqueue adds the flow over the readings held, (dP / atmosphere) * volume per minute;
-        /// the rate reported is the mean of the rates held.
+        /// the rate reported is the mean of the rates held, 0 until a second reading gives one.
         /// </summary>
         [Fact]
         public void FlowRateTracker_reports_the_mean_flow_over_its_window()
@@ -58,17 +58,21 @@ namespace Belrador.Tests.Common
             const double volume = 6;
             const double atmosphere = 14.7;
             var tracker = new FlowRateTracker(2, volume, atmosphere);
+            Assert.Equal(0, tracker.FlowRate);
             var items = new[] { new FlowRateItem(10.0) };
             tracker.Enqueue(items[0]);
+            Assert.Equal(0, tracker.FlowRate);
             Thread.Sleep(50);
             items = items.Append(new FlowRateItem(11.0)).ToArray();
             tracker.Enqueue(items[1]);
-            Thread.Sleep(50);
-            items = items.Append(new FlowRateItem(12.5)).ToArray();
-            tracker.Enqueue(items[2]);
 
             double Rate(FlowRateItem first, FlowRateItem last)
                 => (last.Value - first.Value) / atmosphere * volume * (60 / (last.DT - first.DT).TotalSeconds);
+
+            Assert.Equal(Rate(items[0], items[1]), tracker.FlowRate, 6);
+            Thread.Sleep(50);
+            items = items.Append(new FlowRateItem(12.5)).ToArray();
+            tracker.Enqueue(items[2]);
 
             var expected = (Rate(items[0], items[1]) + Rate(items[1], items[2])) / 2;
             Assert.Equal(expected, tracker.FlowRate, 6);

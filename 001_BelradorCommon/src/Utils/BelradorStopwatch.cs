@@ -170,10 +170,15 @@ namespace Belrador.Common.Utils
         /// </summary>
         public void Stop()
         {
+            // A timer that is not running has its run counted already, so a second Stop without
+            // an intervening Start leaves the stop time and the aggregate as they are.
+            if (!IsRunning)
+            {
+                return;
+            }
             // StopTime must be set before Elapsed is read, so the run is measured up to this
             // moment.
             StopTime = DateTimeOffset.UtcNow;
-            // A second Stop without an intervening Start adds this span to the aggregate again.
             _ElapsedSecsAggregate += Elapsed.TotalSeconds;
         }
         #endregion Methods

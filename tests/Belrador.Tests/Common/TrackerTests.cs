@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Belrador.Common.Collections;
+using Belrador.Common.Utils;
 using Xunit;
 
 namespace Belrador.Tests.Common
@@ -78,6 +79,23 @@ namespace Belrador.Tests.Common
             Assert.Equal(expected, tracker.FlowRate, 6);
             Assert.True(tracker.FlowRate > 0);
             Assert.Equal(new[] { items[1], items[2] }, tracker.ToArray());
+        }
+
+        /// <summary>
+        /// A run is counted once in the total, however often the stopped watch is stopped again.
+        /// </summary>
+        [Fact]
+        public void BelradorStopwatch_counts_a_run_once_when_stopped_twice()
+        {
+            var watch = new BelradorStopwatch();
+            watch.Start();
+            Thread.Sleep(50);
+            watch.Stop();
+            var total = watch.TotalElapsed;
+            Thread.Sleep(50);
+            watch.Stop();
+
+            Assert.Equal(total, watch.TotalElapsed);
         }
     }
 }

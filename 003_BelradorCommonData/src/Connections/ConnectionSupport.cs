@@ -57,15 +57,15 @@ namespace Belrador.Common.Data.Connections
                 }
             }
 
-            // No data source gives an empty path, and GetDatabaseDirectory then passes that empty
-            // path to Path.GetDirectoryName.
+            // No data source gives an empty path, and GetDatabaseDirectory then an empty directory.
             return string.Empty;
         }
 
 
         public static string GetDatabaseDirectory(string connectionstring)
         {
-            return Path.GetDirectoryName(GetDatabaseFilePath(connectionstring));
+            string filePath = GetDatabaseFilePath(connectionstring);
+            return filePath.Length == 0 ? string.Empty : Path.GetDirectoryName(filePath);
         }
     }
 }

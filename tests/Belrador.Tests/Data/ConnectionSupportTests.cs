@@ -38,12 +38,15 @@ namespace Belrador.Tests.Data
         }
 
         [Fact]
-        public void GetDatabaseFilePath_WithoutDataSource_IsEmpty()
+        public void ConnectionModel_WithoutDataSource_HasEmptyDatabaseFileAndDirectory()
         {
             var connectionString = "metadata=res://*/Reports.csdl;provider=System.Data.SqlServerCe.4.0;" +
                 "provider connection string=\"persist security info=False\"";
 
-            Assert.Equal(string.Empty, ConnectionSupport.GetDatabaseFilePath(connectionString));
+            var model = new ConnectionModel(connectionString);
+
+            Assert.Equal(string.Empty, model.DatabaseFilePath);
+            Assert.Equal(string.Empty, model.DatabaseDirectory);
         }
     }
 }

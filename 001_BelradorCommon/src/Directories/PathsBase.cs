@@ -52,6 +52,7 @@ namespace Belrador.Common.Directories
             CreateDirectory(Data);
             CreateDirectory(ApplicationData);
             CreateDirectory(Methods);
+            CreateDirectory(Sequences);
             CreateDirectory(Calibration);
             CreateDirectory(Configuration);
             CreateDirectory(Database);

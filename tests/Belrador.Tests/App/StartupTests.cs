@@ -20,7 +20,7 @@ namespace Belrador.Tests.App
         public void StartUp_InstallsUnicard12Once_AndTheBoardLoadsItAsItsCalibration()
         {
             Paths.Current.CreateDirectories();
-            Assert.All(new[] { Paths.Current.Methods, Paths.Current.Calibration, Paths.Current.Configuration, Paths.Current.Logs },
+            Assert.All(new[] { Paths.Current.Methods, Paths.Current.Sequences, Paths.Current.Calibration, Paths.Current.Configuration, Paths.Current.Logs },
                 folder => Assert.True(Directory.Exists(folder)));
 
             var file = Paths.Current.Calibration + "Unicard12.xml";

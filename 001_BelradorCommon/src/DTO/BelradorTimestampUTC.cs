@@ -61,9 +61,9 @@ namespace Belrador.Common.DTO
         {
             if ((object)other == null) return false;
             if (ReferenceEquals(this, other)) return true;
-            // Equality rests on hash codes, so distinct instants whose hashes collide compare
-            // equal.
-            return (GetHashCode() == other.GetHashCode());
+            // Equal instants are equal even when their offsets differ, because DateTimeOffset
+            // compares by UTC time; a cleared stamp equals only another cleared stamp.
+            return TimestampUTC == other.TimestampUTC;
         }
 
         public override bool Equals(object obj)

@@ -41,8 +41,8 @@ namespace Belrador.Common.Utils
                 // that nothing was copied.
                 return;
             }
-            // Any exception from a single property ends the whole copy, so properties later in the
-            // list stay unchanged while earlier ones have already been written.
+            // Any exception from a single property ends the whole copy and reaches the caller;
+            // properties later in the list stay unchanged while earlier ones are already written.
             try
             {
                 //Get all of the public properties for both classes
@@ -91,9 +91,9 @@ namespace Belrador.Common.Utils
             }
             catch (Exception exc)
             {
-                // Failures are written to a fixed file path and swallowed, so callers never see a
-                // copy that stopped partway.
+                // Failures are written to a fixed file path and passed on to the caller.
                 DebugLog.WriteToLog("C:\\SmartLabs\\Data\\ErrorLogs\\ClassCopyDebugLog.txt", exc, "");
+                throw;
             }
 
         }
@@ -124,8 +124,8 @@ namespace Belrador.Common.Utils
         public static void CopyFromParametersDictionary<TClass>(IReadOnlyDictionary<string, string> parametersDictionary, TClass target)
             where TClass: class, new()
         {
-            // A missing key or a bad enum text throws inside this block; it is logged and the
-            // remaining properties are not set.
+            // A bad enum text or a failed set throws inside this block; it is logged and passed on
+            // to the caller, and the remaining properties are not set.
             try
             {
                 // The runtime type of the target is used here, unlike CopyFromOther, which uses
@@ -135,9 +135,9 @@ namespace Belrador.Common.Utils
                     //parameters that match the property name will be copied to target
                     if (parametersDictionary.ContainsKey(prop.Name))
                     {
-                        // A property type with no base type, such as an interface, gives a null
-                        // BaseType here and the call throws.
-                        if (prop.PropertyType.BaseType.Equals(typeof(Enum)))
+                        // IsEnum also answers for a property type with no base type, such as an
+                        // interface or object, which then goes to the string set below.
+                        if (prop.PropertyType.IsEnum)
                         {
                             // Enum.Parse is case-sensitive and also accepts numeric text, for
                             // example "2" for the enum member whose value is 2.
@@ -156,6 +156,7 @@ namespace Belrador.Common.Utils
             catch (Exception ex)
             {
                 DebugLog.WriteToLog("C:\\SmartLabs\\Data\\ErrorLogs\\ClassCopyDebugLog.txt", ex, "");
+                throw;
             }
         }
     }

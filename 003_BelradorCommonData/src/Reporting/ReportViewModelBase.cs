@@ -89,14 +89,19 @@ namespace Belrador.Common.Data.Reporting
 
         private void GetDatabaseInfo()
         {
-            // When the file is missing, DatabaseSize and DatabasePercentage keep their previous
-            // values and are not cleared.
+            // When the file is missing, DatabaseSize and DatabasePercentage are cleared, so a
+            // previous database's figures are not shown for this connection.
             if (File.Exists(DatabaseFilePath))
             {
                 FileInfo fileInfo = new FileInfo(DatabaseFilePath);
 
                 DatabaseSize = BytesToString(fileInfo.Length);
                 DatabasePercentage = GetDatabasePercentage();
+            }
+            else
+            {
+                DatabaseSize = null;
+                DatabasePercentage = null;
             }
         }
 
@@ -117,9 +122,9 @@ namespace Belrador.Common.Data.Reporting
         private string GetDatabasePercentage()
         {
             // Works from the formatted size string, so the percentage is relative to 1000 MB. For
-            // example, "250.5MB" gives "25.1", "B" or "GB" sizes give "> 100", and any "KB" size
-            // gives "< 1".
-            if (DatabaseSize.EndsWith("KB"))
+            // example, "250.5MB" gives "25.1", "GB" and larger sizes give "> 100", and any "B"
+            // (a digit before the B) or "KB" size gives "< 1".
+            if (DatabaseSize.EndsWith("KB") || char.IsDigit(DatabaseSize[DatabaseSize.Length - 2]))
             {
                 return "< 1";
             }

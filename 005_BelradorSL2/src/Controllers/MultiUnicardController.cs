@@ -445,6 +445,10 @@ namespace Belrador.SL2.Controllers
 
             if (disposing)
             {
+                // The timer goes first, so no tick polls the boards disposed below.
+                _Tmr?.Dispose();
+                _AutoEvent?.Dispose();
+
                 //Generic Base
                 _MultiUnicardCommunication?.Dispose();
                 _MultiUnicardDataEvents?.Dispose();

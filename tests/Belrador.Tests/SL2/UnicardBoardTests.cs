@@ -34,6 +34,26 @@ namespace Belrador.Tests.SL2
             public Board(IUnicardControllerParameters parameters) : base(parameters) { }
         }
 
+        /// <summary>
+        /// A program's several-board controller over one test-mode board, counting its poll cycles.
+        /// </summary>
+        private sealed class Boards : MultiUnicardController
+        {
+            public int Cycles;
+
+            public Boards(IEventAggregator eventAggregator, UnicardController board) : base(eventAggregator)
+            {
+                AddUnicard(board);
+                Start();
+            }
+
+            protected override void Communicate()
+            {
+                base.Communicate();
+                Cycles++;
+            }
+        }
+
         private readonly string _Folder = Path.Combine(Path.GetTempPath(), "BelradorSL2_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         private readonly EventAggregator _Aggregator = new EventAggregator();
 
@@ -104,6 +124,21 @@ namespace Belrador.Tests.SL2
                 Assert.False(communication.Value);
                 Assert.Equal("COM77 was not found", communication.CommunicationErrorMessage);
             }
+        }
+
+        [Fact]
+        public void MultiBoard_Disposed_StopsPolling()
+        {
+            var boards = new Boards(_Aggregator, new Board(Parameters()));
+            Thread.Sleep(500);
+            Assert.True(boards.Cycles > 0);
+
+            boards.Dispose();
+            Thread.Sleep(100);
+            var cycles = boards.Cycles;
+            Thread.Sleep(1000);
+
+            Assert.Equal(cycles, boards.Cycles);
         }
 
         [Fact]

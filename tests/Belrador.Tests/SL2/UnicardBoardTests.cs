@@ -1,4 +1,5 @@
 using Belrador.SL2.Controllers;
+using Belrador.SL2.Controllers.TemperatureZones;
 using Belrador.SL2.Enums;
 using Belrador.SL2.Lib;
 using Belrador.SL2.Models;
@@ -8,6 +9,7 @@ using Belrador.SLX.Events;
 using Prism.Events;
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Xunit;
 
@@ -216,6 +218,18 @@ namespace Belrador.Tests.SL2
                 // 2 * (100 - 90) = 20 % of 255; zone 1 drives frame byte 13.
                 Assert.Equal(expected, process.GetOutput()[13]);
             }
+        }
+
+        [Theory]
+        [InlineData(128, 5)]
+        [InlineData(255, 10)]
+        public void HeaterPulse_OnSlotsOutOfTen_FollowPower(int power, int expected)
+        {
+            var pulses = new PWMLookUpTable();
+
+            var on = Enumerable.Range(0, 10).Count(i => pulses.GetNextPulse((byte)power));
+
+            Assert.Equal(expected, on);
         }
 
         [Fact]

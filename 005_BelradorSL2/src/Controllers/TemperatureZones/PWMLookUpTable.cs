@@ -143,9 +143,9 @@ namespace Belrador.SL2.Controllers.TemperatureZones
 
             var tier = _TierBreaks[tierLevel];
 
-            // Fills powers 1 through 254 only. Power 0 is handled in GetNextPulse before any
-            // lookup. Power 255 is never added, so looking it up would throw KeyNotFoundException.
-            for (byte i = 1; i < byte.MaxValue; i++)
+            // Fills powers 1 through 255, full power included; an int counter, as a byte could
+            // not pass 255 to end the loop. Power 0 is handled in GetNextPulse before any lookup.
+            for (var i = 1; i <= byte.MaxValue; i++)
             {
                 // Advances at most one tier per step. That works because every break is more than
                 // one above the previous one.
@@ -154,8 +154,8 @@ namespace Belrador.SL2.Controllers.TemperatureZones
                     tier = _TierBreaks[++tierLevel];
                 }
 
-                this._TierLevelByPower.Add(i, tierLevel);
-                pwmTableByPower.Add(i, _PulseTablesByTierLevel[tierLevel]);
+                this._TierLevelByPower.Add((byte)i, tierLevel);
+                pwmTableByPower.Add((byte)i, _PulseTablesByTierLevel[tierLevel]);
             }
 
             return new ReadOnlyDictionary<byte, bool[]>(pwmTableByPower);

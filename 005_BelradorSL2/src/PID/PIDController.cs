@@ -55,8 +55,8 @@ namespace Belrador.SL2.PID
         public DateTime LastTime { get; set; }
 
         /// <summary>
-        /// A zero interval makes the derivative divide by zero seconds and yields infinity or NaN
-        /// before clamping.
+        /// A zero interval, two calls within the clock's resolution, takes no derivative term
+        /// rather than dividing by zero seconds.
         /// </summary>
         public double ControlVariable(TimeSpan timeSinceLastUpdate)
         {
@@ -78,7 +78,8 @@ namespace Belrador.SL2.PID
 
             // Example: PV rising from 150 to 152 over 0.5 s with gain 2 gives 2 * (2 / 0.5) = 8
             // subtracted from the output.
-            var TempDerivative = GainDerivative * (ControlPV / timeSinceLastUpdate.TotalSeconds);
+            var TempDerivative = timeSinceLastUpdate.TotalSeconds != 0
+                ? GainDerivative * (ControlPV / timeSinceLastUpdate.TotalSeconds) : 0;
 
             var TempOutput = TempProportional + IntegralTerm - TempDerivative;
 

@@ -36,14 +36,16 @@ namespace Belrador.Tests.SL2
             Assert.Equal(0, saturated.IntegralTerm);
         }
 
-        [Fact]
-        public void Derivative_ActsOnTheMeasuredRise()
+        [Theory]
+        [InlineData(152, 0.5, 40)]
+        [InlineData(150, 0, 50)]
+        public void Derivative_ActsOnTheMeasuredRise(double processVariable, double seconds, double expected)
         {
             var pid = new PidController(1, 0, 2) { SetPoint = 200, ProcessVariable = 150 };
-            pid.ProcessVariable = 152;
+            pid.ProcessVariable = processVariable;
 
-            // 48 proportional, less 2 * (2 / 0.5).
-            Assert.Equal(40, pid.ControlVariable(HalfSecond));
+            // 48 proportional, less 2 * (2 / 0.5); no time since the last reading gives no derivative.
+            Assert.Equal(expected, pid.ControlVariable(TimeSpan.FromSeconds(seconds)));
         }
     }
 }

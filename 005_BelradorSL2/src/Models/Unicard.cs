@@ -611,8 +611,9 @@ namespace Belrador.SL2.Models
             SupportedVirtualComponent(virtualComponent);
 
             // SupportedVirtualComponent has already admitted only Solenoid, AnalogIn,
-            // TemperatureZone or PressureSensor. The cast assumes each of these implements
-            // IVirtualUnicardComponent, and would throw NullReferenceException if one does not.
+            // TemperatureZone, PressureSensor or AnalogOut. The cast assumes each of these
+            // implements IVirtualUnicardComponent, and would throw NullReferenceException if one
+            // does not.
             var vComp = virtualComponent as IVirtualUnicardComponent;
             if (!vComp.IsVirtualComponent)
             {
@@ -1754,7 +1755,7 @@ namespace Belrador.SL2.Models
             {
                 return;
             }
-            if (component is AnalogIn)
+            if (component is AnalogOut)
             {
                 return;
             }

@@ -196,6 +196,20 @@ namespace Belrador.Tests.SL2
             }
         }
 
+        [Fact]
+        public void LinkedAnalogOut_MirrorsIntoVirtualAnalogOut()
+        {
+            using (var unicard = new Unicard(Parameters()))
+            {
+                unicard.SetIsVitualComponentsEnabled(true);
+                unicard.AddLinkComponent("AnalogOut1", "VirtualAnalogOut1");
+
+                unicard.GetAnalogOut("AnalogOut1").SetValue((byte)200);
+
+                Assert.Equal(200, unicard.GetAnalogOut("VirtualAnalogOut1").Value);
+            }
+        }
+
         [Theory]
         [InlineData(255, 51)]
         [InlineData(40, 40)]

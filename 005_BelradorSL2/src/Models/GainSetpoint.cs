@@ -55,12 +55,14 @@ namespace Belrador.SL2.Models
         }
 
         /// <summary>
-        /// Resets to the current live value, not to 1200, and reports whether they match.
+        /// Applies the default of 1200 and reloads the setpoint from it. Returns whether the
+        /// applied value changed.
         /// </summary>
         public bool SetToDefaultValue()
         {
+            var ret = SetValue(1200);
             LoadSetpoint();
-            return Setpoint == Value;
+            return ret;
         }
     }
 }

@@ -56,13 +56,14 @@ namespace Belrador.SL2.Models
         }
 
         /// <summary>
-        /// Resets the pending setpoint to the applied value. The result is true when the two match
-        /// afterwards.
+        /// Applies the default of 180 and reloads the pending setpoint from it. The result is true
+        /// when the applied value changed.
         /// </summary>
         public bool SetToDefaultValue()
         {
+            bool returnValue = SetValue(180);
             LoadSetpoint();
-            return this.Setpoint == this.Value;
+            return returnValue;
         }
     }
 }

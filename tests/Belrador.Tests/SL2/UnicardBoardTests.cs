@@ -175,6 +175,24 @@ namespace Belrador.Tests.SL2
             }
         }
 
+        [Fact]
+        public void CalibrationItem_SetToDefaultValue_RestoresGainAndZero()
+        {
+            var item = new BindableCalibrationItem<double>(_Aggregator, "AnalogIn1");
+            item.Gain.Setpoint = 2000;
+            item.Gain.ApplySetpoint();
+            item.Zero.Setpoint = 3;
+            item.Zero.ApplySetpoint();
+
+            Assert.True(item.Gain.SetToDefaultValue());
+            Assert.True(item.Zero.SetToDefaultValue());
+
+            Assert.Equal(1200, item.Gain.Value);
+            Assert.Equal(180, item.Zero.Value);
+            Assert.False(item.Gain.SetpointWillChangeValue);
+            Assert.False(item.Zero.SetpointWillChangeValue);
+        }
+
         [Theory]
         [InlineData("Solenoid1", 7, 0x0F, 0x8F)]
         [InlineData("LED1", 9, 0xFC, 0xEC)]

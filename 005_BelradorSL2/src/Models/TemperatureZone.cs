@@ -210,7 +210,7 @@ namespace Belrador.SL2.Models
         internal CalibrationItem GetCalibrationItem()
         {
             return new CalibrationItem {
-                Key = Key, DisplayName = Name, BoardNumber = BoardNumber, Gain = Gain.Value, Zero = Zero.Value
+                Key = Key, DisplayName = DisplayName.Value, BoardNumber = BoardNumber, Gain = Gain.Value, Zero = Zero.Value
             };
         }
 

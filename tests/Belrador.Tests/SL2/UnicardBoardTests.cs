@@ -193,6 +193,23 @@ namespace Belrador.Tests.SL2
             Assert.False(item.Zero.SetpointWillChangeValue);
         }
 
+        [Fact]
+        public void Rename_IsKeptInTheCalibrationItems()
+        {
+            using (var unicard = new Unicard(Parameters()))
+            {
+                unicard.GetAnalogIn("AnalogIn1").SetDisplayName("Vacuum");
+                unicard.GetTemperatureZone("TemperatureZone1").SetDisplayName("Oven");
+
+                var items = unicard.ExtractCalibrationData().CalibrationItems;
+
+                Assert.Equal("Vacuum", items.Single(i => i.Key == "AnalogIn1").DisplayName);
+                Assert.Equal("Oven", items.Single(i => i.Key == "TemperatureZone1").DisplayName);
+                Assert.False(items.Single(i => i.Key == "TemperatureZone1").IsDefaultComponent);
+                Assert.True(items.Single(i => i.Key == "TemperatureZone2").IsDefaultComponent);
+            }
+        }
+
         [Theory]
         [InlineData("Solenoid1", 7, 0x0F, 0x8F)]
         [InlineData("LED1", 9, 0xFC, 0xEC)]

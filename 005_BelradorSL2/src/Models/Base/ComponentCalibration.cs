@@ -59,7 +59,7 @@ namespace Belrador.SL2.Models.Base
 			return new CalibrationItem()
 			{
 				Key = Key,
-				DisplayName = Name,
+				DisplayName = DisplayName.Value,
 				BoardNumber = BoardNumber,
 				Gain = Gain.Value,
 				Zero = Zero.Value

@@ -69,9 +69,8 @@ namespace Belrador.SL2.Models
                 }
                 else
                 {
-                    // Without a formatter, the formatted average holds the latest scaled reading
-                    // and not the average.
-                    FormattedAverageValue.SetValue(v);
+                    // Without a formatter, the formatted average holds the average itself.
+                    FormattedAverageValue.SetValue(AverageValue.Value);
                 }
             }
             else

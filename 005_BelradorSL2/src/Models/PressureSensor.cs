@@ -49,8 +49,7 @@ namespace Belrador.SL2.Models
             if (IsDACValue)
                 newValue = value;
             // With averaging on, each reading goes into the rolling average. The formatted average
-            // uses the average only when a formatter is set; otherwise it takes this single
-            // reading.
+            // is the formatter applied to the average, or the average itself when none is set.
             if (_UseAverageReading)
             {
                 _AverageValueHelper.AddReadingToAverage(newValue);
@@ -58,7 +57,7 @@ namespace Belrador.SL2.Models
                 if (_GetFormattedAverageValueFunc != null)
                     FormattedAverageValue.SetValue(_GetFormattedAverageValueFunc.Invoke(AverageValue.Value));
                 else
-                    FormattedAverageValue.SetValue(newValue);
+                    FormattedAverageValue.SetValue(AverageValue.Value);
             }
             else
             {

@@ -210,6 +210,28 @@ namespace Belrador.Tests.SL2
             }
         }
 
+        [Fact]
+        public void AveragedReadings_FormattedAverage_IsTheAverage()
+        {
+            using (var unicard = new Unicard(Parameters()))
+            {
+                var analogIn = unicard.GetAnalogIn("AnalogIn1");
+                var pressureSensor = unicard.GetPressureSensor("PressureSensors1");
+                analogIn.EnableAverageReading();
+                pressureSensor.EnableAverageReading();
+
+                foreach (var reading in new[] { 2048.0, 4096.0 })
+                {
+                    analogIn.SetValue(reading);
+                    pressureSensor.SetValue(reading);
+                }
+
+                // Pressure is scaled over the default range of 50: 25 and 50.
+                Assert.Equal(3072, analogIn.FormattedAverageValue.Value);
+                Assert.Equal(37.5, pressureSensor.FormattedAverageValue.Value);
+            }
+        }
+
         [Theory]
         [InlineData("Solenoid1", 7, 0x0F, 0x8F)]
         [InlineData("LED1", 9, 0xFC, 0xEC)]

@@ -43,9 +43,8 @@ namespace Belrador.SL2.ViewModels.Base
 
         protected override void OnChangeCallBack(TEventArgs e)
         {
-            // The board number is not checked here, so same-named values from any board are
-            // accepted.
-            if (Name == e.PropertyName) Value = e.Value;
+            // Same-named values from other boards are ignored.
+            if (Name == e.PropertyName && BoardNumber == e.BoardNumber) Value = e.Value;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Belrador.SL2.Controllers
         private readonly MultiUnicardCommunication _MultiUnicardCommunication;
         private readonly MultiUnicardDataEvents _MultiUnicardDataEvents;
         private Timer _Tmr;
-        private bool _Working;
+        private int _Working;
 
         private readonly Dictionary<string, ICalibration<double>> _AnalogIns = new Dictionary<string, ICalibration<double>>();
         private readonly Dictionary<string, byte> _MasterMap = new Dictionary<string, byte>();
@@ -413,12 +413,11 @@ namespace Belrador.SL2.Controllers
         {
             var autoEvent = (AutoResetEvent)state;
 
-            if (_Working)
+            if (Interlocked.Exchange(ref _Working, 1) == 1)
                 return;
 
-            _Working = true;
             Communicate();
-            _Working = false;
+            _Working = 0;
         }
 
         // ***** IDisposable Implementation

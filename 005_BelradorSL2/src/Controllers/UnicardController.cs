@@ -39,7 +39,7 @@ namespace Belrador.SL2.Controllers
         private Dictionary<string, IComponentSetValue<bool>> _TwoPosValves;
         private Timer _Tmr;
         private readonly Unicard _Unicard;
-        private bool _Working;
+        private int _Working;
         private readonly SafetyTrips _SafetyTrips;
         private IGCConfiguration _GCConfiguration;
         /// <summary>
@@ -744,15 +744,14 @@ namespace Belrador.SL2.Controllers
             var autoEvent = (AutoResetEvent)state;
 
             // A tick that overlaps a still-running cycle is skipped, so reads and writes never
-            // interleave on the port.
-            if (_Working)
+            // interleave on the port; the flag is tested and set in one step.
+            if (Interlocked.Exchange(ref _Working, 1) == 1)
             {
                 return;
             }
 
-            _Working = true;
             Communicate();
-            _Working = false;
+            _Working = 0;
         }
 
         protected string LogDirectory { get; }

@@ -628,6 +628,9 @@ namespace Belrador.SL2.Controllers
                 Write();
             }
 
+            // A timer and wait handle from an earlier Start are released before being replaced.
+            _Tmr?.Dispose();
+            _AutoEvent?.Dispose();
             _AutoEvent = new AutoResetEvent(false);
             // The first tick runs immediately, then every 400 ms.
             _Tmr = new Timer(MainRunTime, _AutoEvent, 0, 400);
@@ -635,8 +638,8 @@ namespace Belrador.SL2.Controllers
 
         protected void Stop()
         {
-            // This only suspends the timer. Start creates a new timer rather than resuming this
-            // one.
+            // This only suspends the timer. Start disposes it and creates a new timer rather than
+            // resuming this one.
             _Tmr?.Change(-1, -1);
         }
 
@@ -912,6 +915,7 @@ namespace Belrador.SL2.Controllers
             {
                 Stop();
                 _Tmr?.Dispose();
+                _AutoEvent?.Dispose();
                 _SafetyTrips?.Dispose();
                 _Unicard?.Dispose();
             }

@@ -177,7 +177,7 @@ namespace Belrador.SL2.Controllers
                 throw new NotImplementedException($"Component {name} Not Found.");
         }
 
-        public IComponentSetValue<int> GetMultiPositionValve(string name = null)
+        public IComponentSetValue<int> GetMultiPositionValve([CallerMemberName] string name = null)
         {
             if (_MasterMap.ContainsKey(name))
                 return _Unicards[_MasterMap[name]].GetMultiPositionValve(name);

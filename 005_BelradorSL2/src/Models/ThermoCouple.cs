@@ -87,8 +87,8 @@ namespace Belrador.SL2.Models
         {
             Rise = p2.Y - p1.Y;
             Run = p2.X - p1.X;
-            // A zero rise returns 0 without dividing. Run is never zero here because the window is
-            // full.
+            // A zero rise returns 0 without dividing. Run is zero only for a one-reading window,
+            // whose rise is zero too.
             return Rise == 0 ? 0 : Rise.Value / Run.Value;
         }
 
@@ -97,10 +97,10 @@ namespace Belrador.SL2.Models
             if (_Readings.Count < TemperatureReadingsSize)
                 return;
 
-            // X runs from 0 to Count, so with 20 readings rising from 100 to 110 the slope is
-            // 10/20 = 0.5 per reading.
+            // X runs from 0 to Count - 1, so with 20 readings rising from 100 to 110 the slope is
+            // 10/19 per reading.
             Point p1 = new Point(0, _Readings.First());
-            Point p2 = new Point(_Readings.Count, _Readings.Last());
+            Point p2 = new Point(_Readings.Count - 1, _Readings.Last());
             Slope = CalcSlope(p1, p2);
         }
 

@@ -68,7 +68,7 @@ namespace Belrador.SL2.ViewModels
         /// </summary>
         private void RaiseCommunicationChanged(bool value, DateTimeOffset timeStamp)
         {
-            if (CommunicationChanged != null) CommunicationChanged(value, timeStamp);
+            CommunicationChanged?.Invoke(value, timeStamp);
         }
 
         protected override void OnChangeCallBack(UnicardCommunicationEventArgs e)

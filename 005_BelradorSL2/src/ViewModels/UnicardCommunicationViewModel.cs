@@ -74,11 +74,11 @@ namespace Belrador.SL2.ViewModels
         protected override void OnChangeCallBack(UnicardCommunicationEventArgs e)
         {
             // Messages for other boards are ignored; the error message is taken only together with
-            // the status.
+            // the status, and first, so CommunicationChanged handlers read the new message.
             if (e.BoardNumber == _BoardNumber)
             {
-                IsCommunicating = e.Value;
                 CommunicationErrorMessage = e.CommunicationErrorMessage;
+                IsCommunicating = e.Value;
             }
         }
     }

@@ -72,6 +72,7 @@ namespace Belrador.SL2.Models
                 if (SetProperty(ref _Setpoint, value, nameof(Setpoint)))
                 {
                     RaisePropertyChanged(nameof(Status));
+                    RaisePropertyChanged(nameof(AdjustedValue));
                 }
             }
         }
@@ -107,6 +108,7 @@ namespace Belrador.SL2.Models
                 if (SetProperty(ref _IsSetpointAliasEnabled, value, nameof(IsSetpointAliasEnabled)))
                 {
                     RaisePropertyChanged(nameof(Status));
+                    RaisePropertyChanged(nameof(AdjustedValue));
                 }
             }
         }
@@ -129,6 +131,7 @@ namespace Belrador.SL2.Models
                 if (SetProperty(ref _SetpointAlias, value, nameof(SetpointAlias)))
                 {
                     RaisePropertyChanged(nameof(Status));
+                    RaisePropertyChanged(nameof(AdjustedValue));
                 }
             }
         }

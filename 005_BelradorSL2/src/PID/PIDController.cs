@@ -11,6 +11,7 @@ namespace Belrador.SL2.PID
         private const double PERCENT_MAX = 100.0;
 
         private double _ProcessVariable;
+        private bool _HasProcessVariable;
 
         public PidController(double GainProportional, double GainIntegral, double GainDerivative,
             double OutputMax = 100.0, double OutputMin = 0.0)
@@ -34,15 +35,17 @@ namespace Belrador.SL2.PID
 
         /// <summary>
         /// Setting this shifts the old value into ProcessVariableLast, so set it exactly once per
-        /// control step or the derivative sees a zero change.
+        /// control step or the derivative sees a zero change. The first value set is also taken
+        /// as the last, so the first step sees no change from zero.
         /// </summary>
         public double ProcessVariable
         {
             get => _ProcessVariable;
             set
             {
-                ProcessVariableLast = _ProcessVariable;
+                ProcessVariableLast = _HasProcessVariable ? _ProcessVariable : value;
                 _ProcessVariable = value;
+                _HasProcessVariable = true;
             }
         }
 

@@ -308,11 +308,14 @@ namespace Belrador.SL2.ViewModels.Base
         #endregion
 
         /// <summary>
-        /// Subscriptions are made before the dictionary is built; an event arriving in between
-        /// finds no keys and is ignored instead of failing.
+        /// The dictionary is built before the subscriptions, so no event reads it while it is
+        /// being filled.
         /// </summary>
         private void SubscribeToEvents()
         {
+            // Must run after _InterfaceTypes is filled, which the constructor ensures by calling
+            // SubscribeToEvents last.
+            GenerateDictionary();
             // With no event aggregator nothing is subscribed, but the dictionary is still
             // generated so lookups keep working.
             EventAggregator?.GetEvent<TEvent>().Subscribe(OnChangeCallBack);
@@ -323,9 +326,6 @@ namespace Belrador.SL2.ViewModels.Base
             EventAggregator?.GetEvent<RawValueEvent>().Subscribe(OnRawValueChangeCallBack);
             EventAggregator?.GetEvent<FormattedValueEvent>().Subscribe(OnFormattedValueChangeCallBack);
             EventAggregator?.GetEvent<FormattedAverageValueEvent>().Subscribe(OnFormattedAverageValueChangeCallBack);
-            // Must run after _InterfaceTypes is filled, which the constructor ensures by calling
-            // SubscribeToEvents last.
-            GenerateDictionary();
         }
 
         /// <summary>

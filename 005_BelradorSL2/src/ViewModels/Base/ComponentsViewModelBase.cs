@@ -234,15 +234,15 @@ namespace Belrador.SL2.ViewModels.Base
         #region Protected Methods
 
         /// <summary>
-        /// Subscribe happens before the dictionary exists; events that arrive first find no keys
-        /// and are dropped.
+        /// The dictionary is filled before the subscription, so no event reads it while it is
+        /// being built.
         /// </summary>
         private void SubscribeToEvents()
         {
+            GenerateDictionary();
             // The token is null when there is no event aggregator, which UnsubscribeFromEvents
             // checks for.
             _SubscriptionToken = EventAggregator?.GetEvent<TEvent>().Subscribe(OnChangeCallBack);
-            GenerateDictionary();
         }
 
         /// <summary>

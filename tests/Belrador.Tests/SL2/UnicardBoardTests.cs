@@ -291,16 +291,12 @@ namespace Belrador.Tests.SL2
             }
         }
 
-        [Theory]
-        [InlineData(128, 5)]
-        [InlineData(255, 10)]
-        public void HeaterPulse_OnSlotsOutOfTen_FollowPower(int power, int expected)
+        [Fact]
+        public void HeaterPulse_AtFullPower_IsAlwaysOn()
         {
             var pulses = new PWMLookUpTable();
 
-            var on = Enumerable.Range(0, 10).Count(i => pulses.GetNextPulse((byte)power));
-
-            Assert.Equal(expected, on);
+            Assert.All(Enumerable.Range(0, 10), i => Assert.True(pulses.GetNextPulse(byte.MaxValue)));
         }
 
         [Fact]

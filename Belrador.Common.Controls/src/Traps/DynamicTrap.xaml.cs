@@ -8,12 +8,12 @@ namespace Belrador.Common.Controls.Traps
     {
         public DynamicTrap() => InitializeComponent();
 
-        public static readonly DependencyProperty MyTemperatureProperty = DependencyProperty.Register("MyTemperature", typeof(double), typeof(DynamicTrap), new PropertyMetadata(Convert.ToDouble(0), OnMyTemperatureChanged));
+        public static readonly DependencyProperty MyTemperatureProperty = DependencyProperty.Register("MyTemperature", typeof(double), typeof(DynamicTrap), new PropertyMetadata(0.0, OnMyTemperatureChanged));
         public static readonly RoutedEvent MyTemperatureChangeEvent;
 
         public double MyTemperature
         {
-            get => Convert.ToDouble(GetValue(MyTemperatureProperty));
+            get => (double)GetValue(MyTemperatureProperty);
             set => SetValue(MyTemperatureProperty, value);
         }
 
@@ -29,17 +29,16 @@ namespace Belrador.Common.Controls.Traps
                 myRecBlue.Opacity = 0.0;
                 // The division is integer division before scaling, so 100 gives 100 / 20 = 5, then
                 // 0.5 opacity.
-                var newTemp = (myTemp / 20) / 10.0;
-                myRecRed.Opacity = newTemp;
+                myRecRed.Opacity = (myTemp / 20) / 10.0;
             }
             else if (myTemp < 20)
             {
                 myRecBase.Opacity = 0.0;
                 myRecRed.Opacity = 0.0;
                 // From -19 to 19 the quotient is 0, so the 0.1 fallback applies; -40 gives 0.2.
-                var newTemp = Math.Abs(myTemp / 20) / 10.0;
-                if (newTemp > 0.0)
-                    myRecBlue.Opacity = newTemp;
+                var opacity = Math.Abs(myTemp / 20) / 10.0;
+                if (opacity > 0.0)
+                    myRecBlue.Opacity = opacity;
                 else
                     myRecBlue.Opacity = 0.1;
             }
@@ -48,8 +47,7 @@ namespace Belrador.Common.Controls.Traps
                 myRecBlue.Opacity = 0.0;
                 myRecRed.Opacity = 0.0;
                 // 20 gives 4, so 0.4; 40 gives 8, so 0.8.
-                var newTemp = Math.Abs(myTemp / 5) / 10.0;
-                myRecBase.Opacity = newTemp;
+                myRecBase.Opacity = Math.Abs(myTemp / 5) / 10.0;
             }
         }
     }

@@ -14,25 +14,19 @@ namespace Belrador.Common.Controls.Leds
     {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            var ignoreResult = Binding.DoNothing;
-
-            var returnResult = ignoreResult;
-
-            if (values == null) return returnResult;
+            if (values == null) return Binding.DoNothing;
             // Fewer than three values or a wrong type returns Binding.DoNothing, which keeps the
             // target's current value.
-            if (values.Count() < 3) return returnResult;
+            if (values.Count() < 3) return Binding.DoNothing;
             var firstType = values[0] is bool;
             var secondType = values[1] is Brush;
             var thirdType = values[2] is Brush;
-            if (!firstType | !secondType | !thirdType) return ignoreResult;
+            if (!firstType | !secondType | !thirdType) return Binding.DoNothing;
 
             bool isOn = (bool)values[0];
             var onBrush = (Brush)values[1];
             var offBrush = (Brush)values[2];
-            returnResult = isOn ? onBrush : offBrush;
-
-            return returnResult;
+            return isOn ? onBrush : offBrush;
         }
 
         /// <summary>

@@ -39,19 +39,19 @@ namespace Belrador.Common.Data.Connections
 
             // This looks through the values, not the keys, for text that starts with "data
             // source=". That matches an embedded provider string inside the connection string.
-            foreach (string key in dbConnectionBuilder.Values)
+            foreach (string value in dbConnectionBuilder.Values)
             {
-                if (key.ToLower().Replace(" ", string.Empty).StartsWith("datasource="))
+                if (value.ToLower().Replace(" ", string.Empty).StartsWith("datasource="))
                 {
-                    string[] splits = key.Split(semicolon, StringSplitOptions.RemoveEmptyEntries);
+                    string[] splits = value.Split(semicolon, StringSplitOptions.RemoveEmptyEntries);
 
-                    foreach (string key2 in splits)
+                    foreach (string part in splits)
                     {
-                        if (key2.ToLower().Replace(" ", string.Empty).StartsWith("datasource="))
+                        if (part.ToLower().Replace(" ", string.Empty).StartsWith("datasource="))
                         {
                             // Split drops empty parts, so "data source=" with nothing after it
                             // throws here instead of returning empty.
-                            return key2.Split(equalsign, StringSplitOptions.RemoveEmptyEntries)[1];
+                            return part.Split(equalsign, StringSplitOptions.RemoveEmptyEntries)[1];
                         }
                     }
                 }

@@ -79,7 +79,7 @@ namespace Belrador.MVVM.ViewModels.Base
 
 			public IOViewModelBase()
 			{
-				_ExceptionLogName = $"{GetType().Name}{"ErrorLog"}.txt";
+				_ExceptionLogName = $"{GetType().Name}ErrorLog.txt";
 				FileName = string.Empty;
 				FileSavedAt = string.Empty;
 				Extensions = new Dictionary<string, string>();
@@ -458,8 +458,7 @@ namespace Belrador.MVVM.ViewModels.Base
 					var deserializationResult = _SerializationHelper.Deserialize(path);
 					if (!deserializationResult.WasSuccessful)
 					{
-						var ex = new Exception($"Deserialization Failed. Error: {deserializationResult.ErrorMessage}");
-						throw ex;
+						throw new Exception($"Deserialization Failed. Error: {deserializationResult.ErrorMessage}");
 					}
 					return deserializationResult.DeserializedModel;
 				}
@@ -509,8 +508,7 @@ namespace Belrador.MVVM.ViewModels.Base
 					var deserializationResult = _SerializationHelper.Deserialize(path);
 					if (!deserializationResult.WasSuccessful)
 					{
-						var ex = new Exception($"Deserialization Failed. Error: {deserializationResult.ErrorMessage}");
-						throw ex;
+						throw new Exception($"Deserialization Failed. Error: {deserializationResult.ErrorMessage}");
 					}
 
 					// Model is replaced before any property change is raised, so handlers see the

@@ -84,7 +84,7 @@ namespace Belrador.MVVM.ViewModels.Base
                 if (!_DataModelWrapper.DataModelPropertyInfoByName.ContainsKey(e.PropertyName))
                 {
                     var modelType = DataModel.GetType();
-                    throw new Exception($"The property name {e.PropertyName} does not exist in the property info dictionary of the data model {modelType.Name} of type {modelType.ToString()}");
+                    throw new Exception($"The property name {e.PropertyName} does not exist in the property info dictionary of the data model {modelType.Name} of type {modelType}");
                 }
 
                 ReflectionHelper.SetValue(_DataModelWrapper.DataModelPropertyInfoByName[e.PropertyName], DataModel, e.Value);
@@ -221,7 +221,7 @@ namespace Belrador.MVVM.ViewModels.Base
                 if (!_DataModelWrapper.DataModelPropertyInfoByName.ContainsKey(e.PropertyName))
                 {
                     var modelType = DataModel.GetType();
-                    throw new Exception($"The property name {e.PropertyName} does not exist in the property info dictionary of the data model {modelType.Name} of type {modelType.ToString()}");
+                    throw new Exception($"The property name {e.PropertyName} does not exist in the property info dictionary of the data model {modelType.Name} of type {modelType}");
                 }
 
                 ReflectionHelper.SetValue(_DataModelWrapper.DataModelPropertyInfoByName[e.PropertyName], DataModel, e.Value);

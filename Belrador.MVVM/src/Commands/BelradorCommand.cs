@@ -20,7 +20,7 @@ namespace Belrador.MVVM.Commands
     {
         #region Public Events
         /// <summary>
-        /// Raised through the application dispatcher, so handlers run on the UI thread; it is
+        /// Raised through the application dispatcher, so handlers run on the UI thread; it
         /// carries a null sender and is skipped when no application is running.
         /// </summary>
         public event EventHandler CanExecuteChanged;

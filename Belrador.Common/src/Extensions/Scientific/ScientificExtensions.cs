@@ -1,3 +1,4 @@
+using Belrador.Common.Constants;
 using Belrador.Common.Enums;
 using Belrador.Common.Functions.Scientific;
 
@@ -47,7 +48,7 @@ namespace Belrador.Common.Extensions.Scientific
         /// Standard atmosphere in absolute psi, a default for callers that have no measured
         /// atmospheric pressure.
         /// </summary>
-        public const double SEA_LEVEL_PSIA = 14.696;
+        public const double SEA_LEVEL_PSIA = PressureConstants.SEA_LEVEL_PSIA;
 
         public static double ConvertToInchHgFromPsi(this double psi) => PressureConverter.ConvertToInchHgFromPsi(psi);
         public static double ConvertToKiloPascalFromPsi(this double psi) => PressureConverter.ConvertToKiloPascalFromPsi(psi);

@@ -1,4 +1,5 @@
 using System;
+using Belrador.Common.Constants;
 using Belrador.Common.Enums;
 
 namespace Belrador.Common.Functions.Scientific
@@ -9,7 +10,7 @@ namespace Belrador.Common.Functions.Scientific
         /// Sea-level atmosphere in psia, for callers that have no measured or altitude-based
         /// pressure.
         /// </summary>
-        public const double SEA_LEVEL_PSIA = 14.696;
+        public const double SEA_LEVEL_PSIA = PressureConstants.SEA_LEVEL_PSIA;
 
         /// <summary>
         /// Absolute pressure is gauge plus atmosphere. Both arguments must be in the same unit.
@@ -76,22 +77,22 @@ namespace Belrador.Common.Functions.Scientific
         {
             // Every ...FromPsi multiplier must stay the exact reciprocal of the matching
             // ...ToPsiFrom divisor, or round trips drift.
-            return psi * 2.0360206576;
+            return psi * PressureConstants.PSIA_TO_INCH_HG;
         }
 
         public static double ConvertToKiloPascalFromPsi(double psi)
         {
-            return psi * 6.89475728;
+            return psi * PressureConstants.PSIA_TO_KILOPASCAL;
         }
 
         public static double ConvertToMillibarFromPsi(double psi)
         {
-            return psi * 68.9475728;
+            return psi * PressureConstants.PSIA_TO_MILLIBAR;
         }
 
         public static double ConvertToMillimeterHgFromPsi(double psi)
         {
-            return psi * 51.714924102;
+            return psi * PressureConstants.PSIA_TO_MILLIMETER_HG;
         }
         
         /// <summary>
@@ -101,34 +102,34 @@ namespace Belrador.Common.Functions.Scientific
         /// <returns></returns>
         public static double ConvertToPsiFromInchHg(double inHg)
         {
-            return inHg / 2.0360206576;
+            return inHg / PressureConstants.PSIA_TO_INCH_HG;
         }
         
         public static double ConvertToPsiFromKiloPascal(double kPa)
         {
-            return kPa / 6.89475728;
+            return kPa / PressureConstants.PSIA_TO_KILOPASCAL;
         }
 
         public static double ConvertToPsiFromMillibar(double mbar)
         {
-            return mbar / 68.9475728;
+            return mbar / PressureConstants.PSIA_TO_MILLIBAR;
         }
 
         public static double ConvertToPsiFromMillimeterHg(double mmHg)
         {
-            return mmHg / 51.714924102;
+            return mmHg / PressureConstants.PSIA_TO_MILLIMETER_HG;
         }
 
         public static double ConvertToPsiFromTorr(double torr)
         {
             // The torr factor is kept separately from the mmHg factor and differs from it
             // slightly.
-            return torr / 51.71493186;
+            return torr / PressureConstants.PSIA_TO_TORR;
         }
         
         public static double ConvertToTorrFromPsi(double psi)
         {
-            return psi * 51.71493186;
+            return psi * PressureConstants.PSIA_TO_TORR;
         }
     }
 }

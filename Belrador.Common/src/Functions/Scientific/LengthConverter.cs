@@ -1,4 +1,5 @@
 using System;
+using Belrador.Common.Functions.Constants;
 
 namespace Belrador.Common.Functions.Scientific
 {
@@ -13,7 +14,7 @@ namespace Belrador.Common.Functions.Scientific
         {
             // 3.2808 feet per meter. The inverse below divides by the same factor, so the two
             // functions round-trip.
-            return meters * 3.2808;
+            return meters * LengthConstants.METER_TO_FOOT;
         }
 
         /// <summary>
@@ -23,7 +24,7 @@ namespace Belrador.Common.Functions.Scientific
         /// <returns></returns>
         public static double ConvertToMetersFromFeet(double feet)
         {
-            return feet / 3.2808;
+            return feet / LengthConstants.METER_TO_FOOT;
         }
     }
 }

@@ -1,27 +1,28 @@
+using Belrador.Common.Functions.Constants;
+
 namespace Belrador.Common.Functions.Scientific
 {
     public static class TimeConverter
     {
         public static double ConvertToDaysFromMinutes(double minutes)
         {
-            // 1440 minutes per day. The divisor is an int but the operand is a double, so the
-            // division is floating-point.
-            return minutes / 1440;
+            // 1440 minutes per day.
+            return minutes / TimeConstants.MINS_IN_DAY;
         }
 
         public static double ConvertToHoursFromMinutes(double minutes)
         {
-            return minutes / 60;
+            return minutes / TimeConstants.MINS_IN_HOUR;
         }
 
         public static double ConvertToMinutesFromDays(double days)
         {
-            return days * 1440;
+            return days * TimeConstants.MINS_IN_DAY;
         }
 
         public static double ConvertToMinutesFromHours(double hours)
         {
-            return hours * 60;
+            return hours * TimeConstants.MINS_IN_HOUR;
         }
     }
 }

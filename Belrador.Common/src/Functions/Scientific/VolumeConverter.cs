@@ -1,3 +1,5 @@
+using Belrador.Common.Constants;
+
 namespace Belrador.Common.Functions.Scientific
 {
     public static class VolumeConverter
@@ -6,7 +8,7 @@ namespace Belrador.Common.Functions.Scientific
         {
             // 1 L = 1000 cm³. A value in cm³ is the same number in mL, which is why the mL
             // conversions below multiply by 1.
-            return liters * 1000;
+            return liters * VolumeConstants.LITER_TO_MILLILITER;
         }
 
         public static double ConvertToCubicCentimeterFromMilliliters(double milliliters)
@@ -16,7 +18,7 @@ namespace Belrador.Common.Functions.Scientific
 
         public static double ConvertToLitersFromCubicCentimeters(double cubicCentimeters)
         {
-            return cubicCentimeters / 1000;
+            return cubicCentimeters / VolumeConstants.LITER_TO_MILLILITER;
         }
 
         public static double ConvertToMillilitersFromCubicCentimeters(double cubicCentimeters)

@@ -1,3 +1,4 @@
+using Belrador.Common.Constants;
 using Belrador.Common.Enums;
 
 namespace Belrador.Common.Extensions
@@ -98,25 +99,25 @@ namespace Belrador.Common.Extensions
             switch (volume)
             {
                 case VolumeTypes.Canister100mL:
-                    return 100.0;
+                    return VolumeConstants.VOLUME_ML_100ML_CANISTER;
                 case VolumeTypes.Canister450mL:
-                    return 450.0;
+                    return VolumeConstants.VOLUME_ML_450ML_CANISTER;
                 case VolumeTypes.Canister600mL:
-                    return 600.0;
+                    return VolumeConstants.VOLUME_ML_600ML_CANISTER;
                 case VolumeTypes.Canister1L:
-                    return 1000.0;
+                    return VolumeConstants.VOLUME_ML_1L_CANISTER;
                 case VolumeTypes.Canister1_4L:
-                    return 1400.0;
+                    return VolumeConstants.VOLUME_ML_1DOT4L_CANISTER_MASKED;
                 case VolumeTypes.Canister2_7L:
-                    return 2700.0;
+                    return VolumeConstants.VOLUME_ML_2DOT7L_CANISTER;
                 case VolumeTypes.Canister3_2L:
-                    return 3200.0;
+                    return VolumeConstants.VOLUME_ML_3DOT2L_CANISTER_MASKED;
                 case VolumeTypes.Canister6L:
-                    return 6000.0;
+                    return VolumeConstants.VOLUME_ML_6L_CANISTER;
                 case VolumeTypes.Canister15L:
-                    return 15000.0;
+                    return VolumeConstants.VOLUME_ML_15L_CANISTER;
                 case VolumeTypes.Canister1_4LREV2:
-                    return 1400.0;
+                    return VolumeConstants.VOLUME_ML_1DOT4L_CANISTER_REV_2;
                 default:
                     return 0;
             }
@@ -152,25 +153,25 @@ namespace Belrador.Common.Extensions
             switch (volume)
             {
                 case VolumeTypes.Canister100mL:
-                    return 100.0;
+                    return VolumeConstants.VOLUME_ML_100ML_CANISTER;
                 case VolumeTypes.Canister450mL:
-                    return 450.0;
+                    return VolumeConstants.VOLUME_ML_450ML_CANISTER;
                 case VolumeTypes.Canister600mL:
-                    return 600.0;
+                    return VolumeConstants.VOLUME_ML_600ML_CANISTER;
                 case VolumeTypes.Canister1L:
-                    return 1000.0;
+                    return VolumeConstants.VOLUME_ML_1L_CANISTER;
                 case VolumeTypes.Canister1_4L:
-                    return 1290.0;
+                    return VolumeConstants.VOLUME_ML_1DOT4L_CANISTER_TRUE;
                 case VolumeTypes.Canister2_7L:
-                    return 2700.0;
+                    return VolumeConstants.VOLUME_ML_2DOT7L_CANISTER;
                 case VolumeTypes.Canister3_2L:
-                    return 3000.0;
+                    return VolumeConstants.VOLUME_ML_3DOT2L_CANISTER_TRUE;
                 case VolumeTypes.Canister6L:
-                    return 6000.0;
+                    return VolumeConstants.VOLUME_ML_6L_CANISTER;
                 case VolumeTypes.Canister15L:
-                    return 15000.0;
+                    return VolumeConstants.VOLUME_ML_15L_CANISTER;
                 case VolumeTypes.Canister1_4LREV2:
-                    return 1400.0;
+                    return VolumeConstants.VOLUME_ML_1DOT4L_CANISTER_REV_2;
                 default:
                     // Custom returns 0 here too; its real volume has to come from somewhere other
                     // than this table.

@@ -34,44 +34,44 @@ namespace Belrador.Common.Functions.Scientific
                 // Rising-temperature and falling-temperature layers use a power of the temperature
                 // ratio, while constant-temperature layers use an exponential in height above the
                 // layer base.
-                return (101325.0f * System.Convert.ToSingle(Math.Pow(System.Convert.ToDouble(288.15f / newTemperature), 
-                                                                     System.Convert.ToDouble(-5.255877f))));
+                return (101325.0f * System.Convert.ToSingle(Math.Pow(288.15f / newTemperature, 
+                                                                     -5.255877f)));
             }
 
             if (geopotHeight <= 20.0f)
             {
                 // Isothermal layer from 11 to 20 km; the base pressure is what the layer below
                 // yields at 11 km, so the curve stays continuous.
-                return (22632.06f * Convert.ToSingle(Math.Exp(System.Convert.ToDouble(-0.1577f * (geopotHeight - 11.0f)))));
+                return (22632.06f * Convert.ToSingle(Math.Exp(-0.1577f * (geopotHeight - 11.0f))));
             } 
             
             if (geopotHeight <= 32.0f)
             {
-                return (5474.889f * Convert.ToSingle(Math.Pow(System.Convert.ToDouble(216.65f / newTemperature), 
-                                                                                      System.Convert.ToDouble(34.16319f))));
+                return (5474.889f * Convert.ToSingle(Math.Pow(216.65f / newTemperature, 
+                                                                                      34.16319f)));
             } 
             
             if (geopotHeight <= 47.0f)
             {
-                return (868.0187f * System.Convert.ToSingle(Math.Pow(System.Convert.ToDouble(228.65f / newTemperature),
-                                                                                              System.Convert.ToDouble(12.2011f))));
+                return (868.0187f * System.Convert.ToSingle(Math.Pow(228.65f / newTemperature,
+                                                                                              12.2011f)));
             } 
             
             if (geopotHeight <= 51.0f)
             {
-                return (110.9063f * System.Convert.ToSingle(Math.Exp(System.Convert.ToDouble(-0.1262f * (geopotHeight - 47.0f)))));
+                return (110.9063f * System.Convert.ToSingle(Math.Exp(-0.1262f * (geopotHeight - 47.0f))));
             } 
             
             if (geopotHeight <= 71.0f)
             {
-                return (66.93887f * System.Convert.ToSingle(Math.Pow(System.Convert.ToDouble(270.65f / newTemperature),
-                                                                                              System.Convert.ToDouble(-12.2011f))));
+                return (66.93887f * System.Convert.ToSingle(Math.Pow(270.65f / newTemperature,
+                                                                                              -12.2011f)));
             } 
             // This bound is compared as a double while the others are float literals.
             if (geopotHeight <= 84.85)
             {
-                return (3.95642f * System.Convert.ToSingle(Math.Pow(System.Convert.ToDouble(214.65f / newTemperature),
-                                                                                             System.Convert.ToDouble(-17.0816f))));
+                return (3.95642f * System.Convert.ToSingle(Math.Pow(214.65f / newTemperature,
+                                                                                             -17.0816f)));
             }
 
             // There are no values specified beyond 84.85km.
@@ -85,9 +85,8 @@ namespace Belrador.Common.Functions.Scientific
         public static double GetStandardPressureInPsia(double altitudeFeet)
         {
             return PressureConverter.ConvertToPsiFromKiloPascal(
-                Convert.ToDouble(
                     GetStandardPressureInPascals(Convert.ToSingle(LengthConverter.ConvertToMetersFromFeet(
-                                                                    Convert.ToSingle(altitudeFeet))))) / 1000.0
+                                                                    Convert.ToSingle(altitudeFeet)))) / 1000.0
                                                                );
         }
 

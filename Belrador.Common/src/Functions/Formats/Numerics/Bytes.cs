@@ -59,7 +59,7 @@ namespace Belrador.Common.Functions.Formats.Numerics
             {
                 return 0;
             }
-            return Convert.ToByte(value);
+            return value;
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Linq;
+using Belrador.Common.Functions.Constants;
 
 namespace Belrador.Common.Collections
 {
@@ -53,7 +54,7 @@ namespace Belrador.Common.Collections
 
             // (ΔP/atm)·V gives a volume at atmosphere, and 60/seconds makes it per minute. For
             // example ΔP 1.47 at atm 14.7 with V 6 over 30 s gives 0.6·2 = 1.2.
-            double flowRate = ((pDiff / _Atmosphere) * _CanisterVolume) * (60 / time);
+            double flowRate = ((pDiff / _Atmosphere) * _CanisterVolume) * (TimeConstants.SECS_IN_MIN / time);
 
             _FlowRates.Enqueue(flowRate);
         }

@@ -5,7 +5,6 @@ using Belrador.Common.Modules.Logging.Models;
 using Belrador.Common.Modules.Logging.Publishers;
 using Belrador.Common.Modules.Timers;
 using Belrador.SL2.Models;
-using TalreBex.Enums.Alarms;
 using TalreBex.Infrastructure.Models;
 using TalreBex.Models.Instruments;
 using TalreBex.Models.Instruments.HiVac;

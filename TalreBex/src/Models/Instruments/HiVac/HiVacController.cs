@@ -1,10 +1,8 @@
 using TalreBex.Infrastructure.Enums;
 using TalreBex.Infrastructure.Events;
-using TalreBex.Infrastructure.Infrastructure;
 using TalreBex.Infrastructure.Interfaces;
 using TalreBex.Infrastructure.Models;
 using TalreBex.Models.Instruments.E3100;
-using TalreBex.Modules.Events;
 using Belrador.MVVM.Models.Base;
 using Belrador.Modbus.Controllers.HMI;
 using Belrador.Modbus.Events;

@@ -92,16 +92,15 @@ namespace TalreBex.Models.Instruments.HiVac
 
         public bool IsWaiting
         {
-            // Backed by _IsRunning, but the event reports the state under the name IsWaiting.
-            get => _IsRunning;
+            get => _IsWaiting;
             private set
             {
-                _ = SetProperty(ref _IsRunning, value);
+                _ = SetProperty(ref _IsWaiting, value);
                 EventAggregator?.GetEvent<HiVacStatusChangedEvent>()
                     .Publish(new HiVacStatusChangedEventArgs(value, nameof(IsWaiting)));
             }
         }
-        private bool _IsRunning;
+        private bool _IsWaiting;
 
         public double LowRPM
         {

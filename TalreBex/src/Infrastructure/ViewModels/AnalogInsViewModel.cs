@@ -13,9 +13,6 @@ namespace TalreBex.Infrastructure.ViewModels
         /// </summary>
         public AnalogInsViewModel()
         {
-            // Reading IsDesignTime has no visible effect here; the discard only evaluates the
-            // base-class property.
-            var _ = IsDesignTime;
         }
 
         /// <summary>
@@ -25,7 +22,6 @@ namespace TalreBex.Infrastructure.ViewModels
         internal AnalogInsViewModel(IEventAggregator eventAggregator)
             : base(eventAggregator, typeof(IAnalogIns))
         {
-            var _ = IsDesignTime;
         }
 
         /// <summary>

@@ -16,13 +16,11 @@ namespace TalreBex.Infrastructure.ViewModels
         /// </summary>
         public GCReadyViewModel()
         {
-            var _ = IsDesignTime;
         }
 
         internal GCReadyViewModel(IEventAggregator eventAggregator)
             : base(eventAggregator, typeof(IIsGCReady))
         {
-            var _ = IsDesignTime;
         }
 
         #endregion

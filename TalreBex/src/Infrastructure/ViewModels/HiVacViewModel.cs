@@ -29,13 +29,11 @@ namespace TalreBex.Infrastructure.ViewModels
         {
             // Fills in sample flags so the designer shows a powered, ready pump.
             InitializeForDesignTime();
-            var _ = IsDesignTime;
         }
 
         internal HiVacViewModel(IEventAggregator eventAggregator)
             : base(eventAggregator, true)
         {
-            var _ = IsDesignTime;
         }
         #endregion
 

@@ -13,13 +13,11 @@ namespace TalreBex.Infrastructure.ViewModels
 
         public LEDsViewModel()
         {
-            var _ = IsDesignTime;
         }
 
         internal LEDsViewModel(IEventAggregator eventAggregator)
             : base(eventAggregator, typeof(ILEDs))
         {
-            var _ = IsDesignTime;
         }
 
         #endregion

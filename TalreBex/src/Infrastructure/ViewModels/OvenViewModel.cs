@@ -73,7 +73,6 @@ namespace TalreBex.Infrastructure.ViewModels
             : base(null, true)
         {
             InitializeForDesignTime();
-            var _ = IsDesignTime;
         }
 
         /// <summary>

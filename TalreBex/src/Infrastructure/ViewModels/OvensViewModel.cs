@@ -18,7 +18,6 @@ namespace TalreBex.Infrastructure.ViewModels
         public OvensViewModel()
         {
             InitializeForDesignTime();
-            var _ = IsDesignTime;
         }
 
         public OvensViewModel(IEventAggregator eventAggregator)

@@ -14,7 +14,6 @@ namespace TalreBex.Infrastructure.ViewModels
 
         public PressureSensorsViewModel()
         {
-            var _ = IsDesignTime;
         }
 
         internal PressureSensorsViewModel(IEventAggregator eventAggregator)

@@ -7,7 +7,6 @@ namespace TalreBex.Infrastructure.ViewModels
     {
         public TemperatureZonesViewModel()
         {
-            var _ = IsDesignTime;
         }
 
         /// <summary>
@@ -17,7 +16,6 @@ namespace TalreBex.Infrastructure.ViewModels
         internal TemperatureZonesViewModel(EventAggregator eventAggregator)
             : base(eventAggregator, typeof(ITemperatureZones))
         {
-            var _ = IsDesignTime;
         }
 
         /// <summary>

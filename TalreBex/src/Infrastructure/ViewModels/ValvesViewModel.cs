@@ -14,7 +14,6 @@ namespace TalreBex.Infrastructure.ViewModels
 
         public ValvesViewModel()
         {
-            var _ = IsDesignTime;
         }
 
         internal ValvesViewModel(IEventAggregator eventAggregator)

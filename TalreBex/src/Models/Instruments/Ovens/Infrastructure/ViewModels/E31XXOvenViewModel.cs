@@ -18,8 +18,6 @@ namespace TalreBex.Models.Instruments.Ovens.Infrastructure.ViewModels
         public E31XXOvenViewModel() : base(null, true)
         {
             InitializeForDesignTime();
-
-            _ = IsDesignTime;
         }
         public E31XXOvenViewModel(EventAggregator eventAggregator, int id) : base(eventAggregator, false)
         {

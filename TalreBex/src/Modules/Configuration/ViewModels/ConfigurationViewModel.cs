@@ -13,11 +13,11 @@ namespace TalreBex.Modules.Configuration.ViewModels
     /// <summary>
     ///     Represents instrument configuration.
     /// </summary>
-    public class ConfigurationViewModel : IOViewModelBase<global::TalreBex.Modules.Configuration.Models.ConfigurationModel>, IConfigurationModel, IFileViewModel<global::TalreBex.Modules.Configuration.Models.ConfigurationModel>
+    public class ConfigurationViewModel : IOViewModelBase<ConfigurationModel>, IConfigurationModel, IFileViewModel<ConfigurationModel>
     {
         #region Fields
 
-        private global::TalreBex.Modules.Configuration.Models.ConfigurationModel _Model;
+        private ConfigurationModel _Model;
 
         #endregion
 
@@ -194,7 +194,7 @@ namespace TalreBex.Modules.Configuration.ViewModels
         /// <summary>
         ///     <see cref="ConfigurationModel" /> representing the underlying model.
         /// </summary>
-        protected override global::TalreBex.Modules.Configuration.Models.ConfigurationModel Model
+        protected override ConfigurationModel Model
         {
             get { return _Model; }
             set
@@ -219,7 +219,7 @@ namespace TalreBex.Modules.Configuration.ViewModels
         {
             if (Model == null)
             {
-                Model = new global::TalreBex.Modules.Configuration.Models.ConfigurationModel();
+                Model = new ConfigurationModel();
             }
 
 
@@ -232,7 +232,7 @@ namespace TalreBex.Modules.Configuration.ViewModels
         /// <returns>
         ///     A shallow copy of underlying model.
         /// </returns>
-        public global::TalreBex.Modules.Configuration.Models.ConfigurationModel ShallowCloneOfUnderLyingModel()
+        public ConfigurationModel ShallowCloneOfUnderLyingModel()
         {
             // MemberwiseClone also copies the PropertyChanged delegate, so changes made on the
             // copy notify this view model's handler.
@@ -247,7 +247,7 @@ namespace TalreBex.Modules.Configuration.ViewModels
             DefaultExtension = FileExtensions.CONFIGURATION;
             DefaultSelectedExportFormat = FileExtensions.CONFIGURATION;
             DefaultFolder = Paths.Current.Configuration;
-            Model = new global::TalreBex.Modules.Configuration.Models.ConfigurationModel();
+            Model = new ConfigurationModel();
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace TalreBex.Modules.Configuration.ViewModels
         {
             // The field is set directly, so no handler is attached and the design values below do
             // not mark the file as needing a save.
-            _Model = new global::TalreBex.Modules.Configuration.Models.ConfigurationModel();
+            _Model = new ConfigurationModel();
 
             DefaultExtension = FileExtensions.CONFIGURATION;
             DefaultSelectedExportFormat = FileExtensions.CONFIGURATION;

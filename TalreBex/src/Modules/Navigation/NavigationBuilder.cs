@@ -48,7 +48,7 @@ namespace TalreBex.Modules.Navigation
         }       
         protected override void BuildTabControlViewModel()
         {
-            TabControlViewModel = new TabControlViewModel(_EventAggregator, (ViewModelMap)_ViewModelMap);
+            TabControlViewModel = new TabControlViewModel(_EventAggregator, _ViewModelMap);
         }
         protected override void BuildTopNavBarViewModel()
         {

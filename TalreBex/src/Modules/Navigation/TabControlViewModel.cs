@@ -12,12 +12,8 @@ namespace TalreBex.Modules.Navigation
     /// </summary>
     sealed public class TabControlViewModel : TabControlViewModelBase<Views>
     {
-        /// <summary>
-        /// The as-cast passes null rather than throwing if the map is not a ViewModelMapBase of
-        /// Views.
-        /// </summary>
         internal TabControlViewModel(IEventAggregator eventAggregator, ViewModelMap viewModelMap)
-         : base(eventAggregator, TabItemViewMap.Instance, viewModelMap as Belrador.Common.Modules.Navigation.Maps.ViewModelMapBase<Views>)
+         : base(eventAggregator, TabItemViewMap.Instance, viewModelMap)
         { 
 
         }      

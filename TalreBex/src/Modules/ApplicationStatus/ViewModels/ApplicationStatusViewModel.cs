@@ -1,6 +1,5 @@
 using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.ApplicationStatus.ViewModels;
-using Belrador.MVVM.Models.Base;
 using Belrador.SLX.Events;
 using TalreBex.Infrastructure.Constants;
 using TalreBex.Infrastructure.Events;
@@ -130,7 +129,7 @@ namespace TalreBex.Modules.ApplicationStatus.ViewModels
                 if (disposing)
                 {
                     UnsubscribeFromEvents();                    
-                    ((SubBindableBase<HiVacStatusChangedEvent, HiVacStatusChangedEventArgs>)HiVac)?.Dispose();
+                    HiVac?.Dispose();
                     PressureSensors?.Dispose();                    
                     Ovens?.Dispose();                    
                     Valves?.Dispose();

@@ -105,8 +105,7 @@ namespace TalreBex.Models.Instruments.Ovens
                 comports.GetOvenComport(ovenID),
                 ovenControllers.GetOvenController(ovenID));
 
-            var oven = new E31XXOven(parameters);
-            return oven;
+            return new E31XXOven(parameters);
         }
         #endregion Methods
     }

@@ -2,6 +2,7 @@ using Belrador.Common.Globalization.Dictionaries;
 using Belrador.Common.Modules.SplashScreen;
 using Belrador.Ftdi.Legacy;
 using Belrador.Ftdi.Legacy.Utils;
+using TalreBex.Infrastructure.Constants;
 using TalreBex.Infrastructure.Enums;
 using TalreBex.Modules.Override.Models;
 
@@ -26,7 +27,7 @@ namespace TalreBex.Models.Instruments
 
             // Searches FTDI devices starting from the lower bound port number for a Unicard
             // identified as a 3100.
-            var unicardCommport = new FtdiDeviceFinder().FindUnicardDevice("3100", (byte)InstrumentVersion.E3100, Ports.LowerBoundForDetection);
+            var unicardCommport = new FtdiDeviceFinder().FindUnicardDevice(AppConstants.INSTRUMENT_ID, (byte)InstrumentVersion.E3100, Ports.LowerBoundForDetection);
 
             return new E3100Comports(unicardCommport.Comport, unicardCommport.DeviceDescription, overrides);
         }

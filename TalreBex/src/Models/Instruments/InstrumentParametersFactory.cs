@@ -1,3 +1,4 @@
+using TalreBex.Infrastructure.Constants;
 using TalreBex.Infrastructure.Enums;
 using TalreBex.Modules.Configuration.ViewModels;
 using TalreBex.Modules.Override.ViewModels;
@@ -25,7 +26,7 @@ namespace TalreBex.Models.Instruments
             // as loaded.
             SetE3100Configuration(configModel, comports.UnicardDeviceDescription);
             // The board number is fixed for every instrument built here.
-            return new InstrumentParameters(eventAggregator, 0x0C, comports, configModel, ovenControllers);
+            return new InstrumentParameters(eventAggregator, AppConstants.BOARD_NUMBER, comports, configModel, ovenControllers);
         }
 
         private static void SetE3100Configuration(Modules.Configuration.Models.ConfigurationModel configModel, string deviceDescription)

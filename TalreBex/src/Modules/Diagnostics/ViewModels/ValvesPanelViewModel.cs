@@ -3,6 +3,7 @@ using Belrador.Common.Infrastructure.UILogger.Events;
 using Belrador.MVVM.Commands;
 using Belrador.MVVM.ViewModels.Base;
 using Belrador.SL2.Models.Base;
+using TalreBex.Constants;
 using TalreBex.Infrastructure.Events;
 using TalreBex.Infrastructure.ViewModels;
 using TalreBex.Models.Instruments;
@@ -232,7 +233,7 @@ namespace TalreBex.Modules.Diagnostics.ViewModels
         {
             // A PSIA reading above 3.0 disables the toggle whatever its parameter, so it can be
             // neither opened nor closed from here. For example, 3.0 allows it and 3.01 blocks it.
-            if (_Instrument.PressureSensors.PsiaSensor.Value > 3.0)
+            if (_Instrument.PressureSensors.PsiaSensor.Value > InstrumentConstants.HIGH_VACUUM_PUMP_PSIA_SAFETY_CUTOFF)
             {
                 return false;
             }

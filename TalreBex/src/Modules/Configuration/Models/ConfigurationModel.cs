@@ -1,6 +1,7 @@
 using System;
 using Belrador.MVVM.Interfaces;
 using Belrador.MVVM.Models;
+using TalreBex.Infrastructure.Constants;
 using TalreBex.Infrastructure.Enums;
 using Prism.Mvvm;
 
@@ -197,8 +198,8 @@ namespace TalreBex.Modules.Configuration.Models
             IsPlayNotificationSoundEnabled = false;
             // 50 and 150 are the lower bounds of the view model's Range attributes and the values
             // OnFileLoaded produces from a zero-valued file.
-            HighVacOffMTorr = 50;
-            HighVacOnMTorr = 150;
+            HighVacOffMTorr = ValidationConstants.HIGH_VAC_OFF_MIN;
+            HighVacOnMTorr = ValidationConstants.HIGH_VAC_ON_MIN;
         }
 
         /// <summary>

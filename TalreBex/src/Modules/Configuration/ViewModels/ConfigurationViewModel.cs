@@ -47,9 +47,9 @@ namespace TalreBex.Modules.Configuration.ViewModels
         protected override void OnFileLoaded()
         {
             // Prevent the values from falling below the ranges in CBII
-            if (HighVacOffMTorr <= 50)
+            if (HighVacOffMTorr <= ValidationConstants.HIGH_VAC_OFF_MIN)
             {
-                HighVacOffMTorr = 50;
+                HighVacOffMTorr = ValidationConstants.HIGH_VAC_OFF_MIN;
             }
 
             // On must be strictly greater than off, so equal values also trigger the reset. Values
@@ -174,7 +174,7 @@ namespace TalreBex.Modules.Configuration.ViewModels
         /// <summary>
         ///     The <see cref="double" /> value representing the HighVac off run-start threshold.
         /// </summary>
-        [Range(50d, 140d)]
+        [Range(ValidationConstants.HIGH_VAC_OFF_MIN, ValidationConstants.HIGH_VAC_OFF_MAX)]
         public double HighVacOffMTorr
         {
             get => Model.HighVacOffMTorr;
@@ -184,7 +184,7 @@ namespace TalreBex.Modules.Configuration.ViewModels
         /// <summary>
         ///     The <see cref="double" /> value representing the HighVac on run-start threshold.
         /// </summary>
-        [Range(150d, 300d)]
+        [Range(ValidationConstants.HIGH_VAC_ON_MIN, ValidationConstants.HIGH_VAC_ON_MAX)]
         public double HighVacOnMTorr
         {
             get => Model.HighVacOnMTorr;

@@ -80,11 +80,11 @@ namespace TalreBex
                 ApplicationStatusViewModel = new ApplicationStatusViewModel(EventAggregator);
 
                 // The same start-up parameters are passed to both Instrument and Core.
-                var e = E3100StartupParametersFactory.Create(EventAggregator, IsTestMode);
-                _Instrument = new Instrument(e);
+                var startupParameters = E3100StartupParametersFactory.Create(EventAggregator, IsTestMode);
+                _Instrument = new Instrument(startupParameters);
 
                 SplashScreenHelper.ShowStartUpStatus("Building Navigation...");
-                var core = new Core(EventAggregator, _Instrument, e);
+                var core = new Core(EventAggregator, _Instrument, startupParameters);
                 ClearErrorCommand = core.ClearErrorCommand;
                 var navigationBuilder = new NavigationBuilder(EventAggregator, _Instrument, core);
                 navigationBuilder.Build();

@@ -27,9 +27,9 @@ namespace TalreBex.Models.Instruments
 
             // Searches FTDI devices starting from the lower bound port number for a Unicard
             // identified as a 3100.
-            var unicardCommport = new FtdiDeviceFinder().FindUnicardDevice(AppConstants.INSTRUMENT_ID, (byte)InstrumentVersion.E3100, Ports.LowerBoundForDetection);
+            var unicardDevice = new FtdiDeviceFinder().FindUnicardDevice(AppConstants.INSTRUMENT_ID, (byte)InstrumentVersion.E3100, Ports.LowerBoundForDetection);
 
-            return new E3100Comports(unicardCommport.Comport, unicardCommport.DeviceDescription, overrides);
+            return new E3100Comports(unicardDevice.Comport, unicardDevice.DeviceDescription, overrides);
         }
 
         #endregion Internal Methods

@@ -6,7 +6,7 @@ using Belrador.SL2.Models;
 
 namespace Belrador.SL2.Factories
 {
-    public static class ISafetyTripsFactory
+    public static class SafetyTripsFactory
     {
         public static ISafetyTrips AggregateSafetyTrips(
             string name,

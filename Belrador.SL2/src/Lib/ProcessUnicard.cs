@@ -22,8 +22,8 @@ namespace Belrador.SL2.Lib {
         /// Adding 64 to the board number sets bit 6 of the first frame byte, which marks the link
         /// as active.
         /// </summary>
-        private const byte SIXTYFOUR = 64;
-        private const byte THIRTEEN = 13;
+        private const byte LINK_ACTIVE_BIT = 64;
+        private const byte CARRIAGE_RETURN = 13;
         private const int V_OFFSET = 1750;
         private const int V_OFFSET2 = 1543;
         private const int V_SCALE = 5000;
@@ -88,47 +88,47 @@ namespace Belrador.SL2.Lib {
 
             // add link bit to output if previous cycle had data in time
             _Output[0] = _Unicard.LinkActive
-                                ? Convert.ToByte(_Unicard.BoardNumber + SIXTYFOUR)
+                                ? Convert.ToByte(_Unicard.BoardNumber + LINK_ACTIVE_BIT)
                                 : _Unicard.BoardNumber;
             // The link bit is sent only if something sets LinkActive again before the next call.
             _Unicard.LinkActive = false; // descriminator to determine link for next cycle
 
             // 13 is the final frame byte, so any payload byte equal to 13 is sent as 12 instead.
             _Output[1] =
-                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut1.Value), THIRTEEN, 12);
+                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut1.Value), CARRIAGE_RETURN, 12);
             _Output[2] =
-                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut2.Value), THIRTEEN, 12);
+                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut2.Value), CARRIAGE_RETURN, 12);
             _Output[3] =
-                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut3.Value), THIRTEEN, 12);
+                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut3.Value), CARRIAGE_RETURN, 12);
             _Output[4] =
-                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut4.Value), THIRTEEN, 12);
+                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut4.Value), CARRIAGE_RETURN, 12);
             _Output[5] =
-                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut5.Value), THIRTEEN, 12);
+                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut5.Value), CARRIAGE_RETURN, 12);
             _Output[6] =
-                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut6.Value), THIRTEEN, 12);
+                Bytes.Replace(Bytes.LimitToByte(_Unicard.AnalogOut6.Value), CARRIAGE_RETURN, 12);
 
             // Outputs are built before the new input is parsed, so heater power is based on the
             // previous cycle's temperatures.
             _Output[7] =
-                Bytes.Replace(Bytes.LimitToByte(GenerateSolenoids()), THIRTEEN, 12);
+                Bytes.Replace(Bytes.LimitToByte(GenerateSolenoids()), CARRIAGE_RETURN, 12);
 
             if (_Unicard.IsMPOSBitsEnabled) {
                 _Output[8] =
-                  Bytes.Replace(Bytes.LimitToByte(GenerateGCStartAndMPOSBits()), THIRTEEN, 12);
+                  Bytes.Replace(Bytes.LimitToByte(GenerateGCStartAndMPOSBits()), CARRIAGE_RETURN, 12);
             } else {
                 _Output[8] =
-                Bytes.Replace(Bytes.LimitToByte(GenerateGCStartAndMPOS()), THIRTEEN, 12);
+                Bytes.Replace(Bytes.LimitToByte(GenerateGCStartAndMPOS()), CARRIAGE_RETURN, 12);
             }
             
             _Output[9] =
-                Bytes.Replace(Bytes.LimitToByte(GenerateLEDsAndTwoPosValve()), THIRTEEN, 12);
+                Bytes.Replace(Bytes.LimitToByte(GenerateLEDsAndTwoPosValve()), CARRIAGE_RETURN, 12);
 
             GenerateHeaters();
 
             // Fixed frame trailer. Byte 15 is the 13 that the Bytes.Replace calls keep out of the
             // payload.
             _Output[14] = 255;
-            _Output[15] = 13;
+            _Output[15] = CARRIAGE_RETURN;
 
             if (processReceivedData) {
                 _Unicard.LastProcess = DateTime.Now;
@@ -466,10 +466,10 @@ namespace Belrador.SL2.Lib {
                 return;
             }
             // Heater bytes mirror the reversed zone order of the input: zone 4 goes to byte 10.
-            _Output[10] = Bytes.Replace(GenerateHeater(_Unicard.TemperatureZone4), 13, 12);
-            _Output[11] = Bytes.Replace(GenerateHeater(_Unicard.TemperatureZone3), 13, 12);
-            _Output[12] = Bytes.Replace(GenerateHeater(_Unicard.TemperatureZone2), 13, 12);
-            _Output[13] = Bytes.Replace(GenerateHeater(_Unicard.TemperatureZone1), 13, 12);
+            _Output[10] = Bytes.Replace(GenerateHeater(_Unicard.TemperatureZone4), CARRIAGE_RETURN, 12);
+            _Output[11] = Bytes.Replace(GenerateHeater(_Unicard.TemperatureZone3), CARRIAGE_RETURN, 12);
+            _Output[12] = Bytes.Replace(GenerateHeater(_Unicard.TemperatureZone2), CARRIAGE_RETURN, 12);
+            _Output[13] = Bytes.Replace(GenerateHeater(_Unicard.TemperatureZone1), CARRIAGE_RETURN, 12);
 
         }
 

@@ -17,7 +17,7 @@ namespace Belrador.SL2.Protocols
         /// <summary>
         /// The Carriage Return character.
         /// </summary>
-        private const byte THIRTEEN = 13;
+        private const byte CARRIAGE_RETURN = 13;
         #endregion
 
         #region Fields
@@ -542,7 +542,7 @@ namespace Belrador.SL2.Protocols
             // Setup the output byte array buffer.
             _Output[0] = Convert.ToByte(BoardNumber + 64);
             // Byte 15 is the carriage return terminator.
-            _Output[15] = THIRTEEN;
+            _Output[15] = CARRIAGE_RETURN;
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Belrador.Common.Enums;
 using Belrador.Common.Functions.Formats.Numerics;
+using Belrador.SL2.Constants;
 using Belrador.SL2.Enums;
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models;
@@ -34,9 +35,9 @@ namespace Belrador.SL2.Lib {
         private readonly Queue<double> _H2Average;
         private readonly Queue<double> _H3Average;
         private readonly Queue<double> _H4Average;
-        private byte[] _Input = new byte[32];
+        private byte[] _Input = new byte[InternalConstants.SL2_INPUT_BUFFER_SIZE];
         private byte[] _MPOS_WR;
-        private byte[] _Output = new byte[16];
+        private byte[] _Output = new byte[InternalConstants.SL2_OUTPUT_BUFFER_SIZE];
         private readonly short[] _TC_Correction = new short[220 + 1];
         private readonly Unicard _Unicard;
 
@@ -78,11 +79,11 @@ namespace Belrador.SL2.Lib {
             
             // Only the first 32 bytes of input are used. A shorter array throws
             // IndexOutOfRangeException partway through the copy.
-            for (var i = 0; i < 32; i++) {
+            for (var i = 0; i < InternalConstants.SL2_INPUT_BUFFER_SIZE; i++) {
                 _Input[i] = 0;
             }
             
-            for (var i = 0; i < 32; i++) {
+            for (var i = 0; i < InternalConstants.SL2_INPUT_BUFFER_SIZE; i++) {
                 _Input[i] = input[i];
             }
 

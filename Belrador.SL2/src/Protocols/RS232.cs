@@ -1,4 +1,5 @@
 using Belrador.Logging;
+using Belrador.SL2.Constants;
 
 using System;
 using System.IO.Ports;
@@ -251,7 +252,7 @@ namespace Belrador.SL2.Protocols
                     _SerialPort.DiscardOutBuffer();
 
                     // Setup the received bytes event to fire after 32 bytes.
-                    _SerialPort.ReceivedBytesThreshold = 32;
+                    _SerialPort.ReceivedBytesThreshold = InternalConstants.SL2_INPUT_BUFFER_SIZE;
 
                     // If the port opened then signal it.
                     return true;
@@ -342,7 +343,7 @@ namespace Belrador.SL2.Protocols
 
                 // If the RX buffer doesn't contain at least 32 bytes of data, return.
                 //
-                if (_SerialPort.BytesToRead < 32)
+                if (_SerialPort.BytesToRead < InternalConstants.SL2_INPUT_BUFFER_SIZE)
                 {
                     // Fewer than 32 bytes is treated as no reply; partial data stays in the buffer
                     // for the next call.
@@ -411,7 +412,7 @@ namespace Belrador.SL2.Protocols
             }
 
             // Load output with zero's to commit.
-            for (var i = 0; i < 16; i++)
+            for (var i = 0; i < InternalConstants.SL2_OUTPUT_BUFFER_SIZE; i++)
             {
                 // Both loops cover all 16 bytes, so output must hold at least 16 bytes or the copy
                 // throws before the try block.
@@ -420,7 +421,7 @@ namespace Belrador.SL2.Protocols
 
             // Copy incoming data to the instance variable to
             // be outputted..
-            for (var i = 0; i < 16; i++)
+            for (var i = 0; i < InternalConstants.SL2_OUTPUT_BUFFER_SIZE; i++)
             {
                 // The caller's buffer replaces every byte, including the address and carriage
                 // return set by LoadDefaults.
@@ -459,7 +460,7 @@ namespace Belrador.SL2.Protocols
                 }
 
                 // write the 16 bytes we store to the port
-                _SerialPort.Write(_Output, 0, 16);
+                _SerialPort.Write(_Output, 0, InternalConstants.SL2_OUTPUT_BUFFER_SIZE);
 
                 // Signal all went well.
                 return true;
@@ -482,10 +483,10 @@ namespace Belrador.SL2.Protocols
         private byte[] GetBytes()
         {
             // Instantiate the byte array to read into.
-            var t = new byte[32];
+            var t = new byte[InternalConstants.SL2_INPUT_BUFFER_SIZE];
 
             // Read 32 bytes from the Rx buffer.
-            for (int counter = 0; counter < 32; counter++)
+            for (int counter = 0; counter < InternalConstants.SL2_INPUT_BUFFER_SIZE; counter++)
             {
                 if (_SerialPort.IsOpen)
                 {
@@ -520,10 +521,10 @@ namespace Belrador.SL2.Protocols
             //
 
             // Instantiate the buffers we'll use.
-            _Input = new byte[32];
+            _Input = new byte[InternalConstants.SL2_INPUT_BUFFER_SIZE];
             // Sizes here must match the 32-byte read length and the 16-byte write length used
             // elsewhere.
-            _Output = new byte[16];
+            _Output = new byte[InternalConstants.SL2_OUTPUT_BUFFER_SIZE];
             //
 
             // Load the defaults for the application.

@@ -139,7 +139,7 @@ namespace Belrador.SL2.Models
                 individualEvents.Add(new DataProcessedEventArgs(unicard.IsDataProcessed, unicard.BoardNumber, "DataProcessed", "DataProcessed"));
             }
 
-            ((PubSubEvent<MultiUnicardDataProcessedEventArgs>)local.GetEvent<MultiUnicardDataProcessedEvent>())
+            local.GetEvent<MultiUnicardDataProcessedEvent>()
                 .Publish(new MultiUnicardDataProcessedEventArgs(IsDataProcessed, individualEvents));
         }
 
@@ -168,7 +168,7 @@ namespace Belrador.SL2.Models
                 individualEvents.Add(new DataReceivedEventArgs(unicard.IsDataReceived, unicard.BoardNumber, "DataReceived", "DataReceived"));
             }
                 
-            ((PubSubEvent<MultiUnicardDataReceivedEventArgs>)local.GetEvent<MultiUnicardDataReceivedEvent>())
+            local.GetEvent<MultiUnicardDataReceivedEvent>()
                 .Publish(new MultiUnicardDataReceivedEventArgs(IsDataReceived, individualEvents));
         }
 

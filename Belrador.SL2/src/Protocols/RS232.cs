@@ -364,7 +364,7 @@ namespace Belrador.SL2.Protocols
 
                 // If it doesn't match the current device, return.
                 //
-                if ((incommingBoardNum != BoardNumber) && ((int)incommingBoardNum != (64 + BoardNumber)))
+                if ((incommingBoardNum != BoardNumber) && (incommingBoardNum != (64 + BoardNumber)))
                 {
                     // Accepts the board's own number or that number plus 64; for board 2, replies
                     // starting with 2 or 66 pass.

@@ -14,7 +14,7 @@ namespace Belrador.SL2.PID
         private bool _HasProcessVariable;
 
         public PidController(double GainProportional, double GainIntegral, double GainDerivative,
-            double OutputMax = 100.0, double OutputMin = 0.0)
+            double OutputMax = PERCENT_MAX, double OutputMin = PERCENT_MIN)
         {
             this.GainDerivative = GainDerivative;
             this.GainIntegral = GainIntegral;

@@ -670,10 +670,9 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal AnalogIn GetAnalogIn(string componentName)
         {
-            var key = componentName;
             // This looks up the dictionary name directly, not the map key, and throws
             // KeyNotFoundException when it is absent.
-            return _AnalogIns[key];
+            return _AnalogIns[componentName];
         }
 
         /// <summary>
@@ -693,8 +692,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal AnalogOut GetAnalogOut(string componentName)
         {
-            var key = componentName;
-            return _AnalogOuts[key];
+            return _AnalogOuts[componentName];
         }
 
         /// <summary>
@@ -713,8 +711,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal GCIn GetGCIn(string componentName)
         {
-            var key = componentName;
-            return _GCIns[key];
+            return _GCIns[componentName];
         }
 
         /// <summary>
@@ -724,8 +721,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal GCOut GetGCOut(string componentName)
         {
-            var key = componentName;
-            return _GCOuts[key];
+            return _GCOuts[componentName];
         }
 
         /// <summary>
@@ -735,8 +731,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal LED GetLED(string componentName)
         {
-            var key = componentName;
-            return _LEDs[key];
+            return _LEDs[componentName];
         }
 
         /// <summary>
@@ -746,8 +741,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal MPOSBit GetMPOSBit(string componentName)
         {
-            var key = componentName;
-            return _MPOSBits[key];
+            return _MPOSBits[componentName];
         }
 
         /// <summary>
@@ -757,8 +751,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal MultiPositionValve GetMultiPositionValve(string componentName)
         {
-            var key = componentName;
-            return _MultiPositionValves[key];
+            return _MultiPositionValves[componentName];
         }
 
         /// <summary>
@@ -768,8 +761,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal PressureSensor GetPressureSensor(string componentName)
         {
-            var key = componentName;
-            return _PressureSensors[key];
+            return _PressureSensors[componentName];
         }
 
         /// <summary>
@@ -788,8 +780,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal Solenoid GetSolenoid(string componentName)
         {
-            var key = componentName;
-            return _Solenoids[key];
+            return _Solenoids[componentName];
         }
 
         /// <summary>
@@ -808,8 +799,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal TemperatureZone GetTemperatureZone(string componentName)
         {
-            var key = componentName;
-            return _TemperatureZones[key];
+            return _TemperatureZones[componentName];
         }
 
         /// <summary>
@@ -828,8 +818,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal TwoPosValve GetTwoPosValve(string componentName)
         {
-            var key = componentName;
-            return _TwoPosValves[key];
+            return _TwoPosValves[componentName];
         }
 
         /// <summary>
@@ -848,8 +837,7 @@ namespace Belrador.SL2.Models
         /// <returns></returns>
         internal VoltageSensor GetVoltageSensor(string componentName)
         {
-            var key = componentName;
-            return _VoltageSensors[key];
+            return _VoltageSensors[componentName];
         }
 
         /// <summary>

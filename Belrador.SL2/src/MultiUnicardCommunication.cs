@@ -52,13 +52,13 @@ namespace Belrador.SL2
 
 			StringBuilder sb = new StringBuilder();
 
-			foreach (var unicards in _Unicards)
+			foreach (var unicard in _Unicards)
 			{
-				if (!string.IsNullOrEmpty(unicards.CommunicationErrorMessage))
+				if (!string.IsNullOrEmpty(unicard.CommunicationErrorMessage))
 				{
 					// Each message becomes " [board - message]", and the outer Trim removes only
 					// the leading space.
-					sb.Append(string.Format(" [{0} - {1}]", unicards.BoardNumber, unicards.CommunicationErrorMessage));
+					sb.Append(string.Format(" [{0} - {1}]", unicard.BoardNumber, unicard.CommunicationErrorMessage));
 				}
 			}
 

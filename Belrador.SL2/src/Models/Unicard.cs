@@ -1279,7 +1279,7 @@ namespace Belrador.SL2.Models
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="value">The new heater maximum.</param>
-        private void HeaterMax_SetpointChanged(object sender, byte value)
+        private void Heater_HeaterMaxChanged(object sender, byte value)
         {
             if (_LinkedComponents.Count == 0)
             {
@@ -1703,7 +1703,7 @@ namespace Belrador.SL2.Models
             foreach (var temperatureZone in _TemperatureZones)
             {
                 temperatureZone.Value.SetpointChanged += Heater_SetpointChanged;
-                temperatureZone.Value.HeaterMaxChanged += HeaterMax_SetpointChanged;
+                temperatureZone.Value.HeaterMaxChanged += Heater_HeaterMaxChanged;
                 temperatureZone.Value.ThermoCoupleChanged += ThermoCouple_ValueChanged;
             }
 
@@ -1819,7 +1819,7 @@ namespace Belrador.SL2.Models
             foreach (var temperatureZone in _TemperatureZones)
             {
                 temperatureZone.Value.SetpointChanged -= Heater_SetpointChanged;
-                temperatureZone.Value.HeaterMaxChanged -= HeaterMax_SetpointChanged;
+                temperatureZone.Value.HeaterMaxChanged -= Heater_HeaterMaxChanged;
                 temperatureZone.Value.ThermoCoupleChanged -= ThermoCouple_ValueChanged;
             }
 

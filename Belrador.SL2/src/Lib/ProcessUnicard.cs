@@ -412,47 +412,47 @@ namespace Belrador.SL2.Lib {
                 return 0;
             }
 
-            double Z1 = 0;
-            double z1 = 0;
-            double z2 = 0;
-            double z3 = 0;
-            double z4 = 0;
-            double z5 = 0;
+            double tDiff = 0;
+            double multiplier = 0;
+            double priorActual = 0;
+            double bitBdnActual = 0;
+            double bitBdnSetpoint = 0;
+            double powerAsDouble = 0;
 
-            Z1 = 0;
+            tDiff = 0;
 
-            z1 = 10;
+            multiplier = 10;
 
             //set value converted to temperature
-            z2 = zone.HeaterVT2*z1;
-            z3 = zone.Value*z1;
-            z4 = zone.Setpoint*z1;
+            priorActual = zone.HeaterVT2*multiplier;
+            bitBdnActual = zone.Value*multiplier;
+            bitBdnSetpoint = zone.Setpoint*multiplier;
 
-            Z1 = z4 - z3;
+            tDiff = bitBdnSetpoint - bitBdnActual;
 
             // Prevents division by zero when the value equals the setpoint.
-            if (Z1 == 0) {
-                Z1 = 1;
+            if (tDiff == 0) {
+                tDiff = 1;
             }
 
-            // Example with C1 = 0, C2 = 1, C3 = 0, setpoint 100 and value 90: z4 = 1000, z3 = 900,
-            // and z5 = (640 + 100) / 10 = 74.
-            z5 =
-                (640 + zone.HeaterConfig.C1 + zone.HeaterConfig.C2*(z4 - z3) -
-                 zone.HeaterConfig.C3*(z3 - z2)/Z1)/z1;
+            // Example with C1 = 0, C2 = 1, C3 = 0, setpoint 100 and value 90: bitBdnSetpoint = 1000,
+            // bitBdnActual = 900, and powerAsDouble = (640 + 100) / 10 = 74.
+            powerAsDouble =
+                (640 + zone.HeaterConfig.C1 + zone.HeaterConfig.C2*(bitBdnSetpoint - bitBdnActual) -
+                 zone.HeaterConfig.C3*(bitBdnActual - priorActual)/tDiff)/multiplier;
 
             // Shifts the history so that VT2 holds the value from two calls back and VT1 holds the
             // previous value.
             zone.HeaterVT2 = zone.HeaterVT1;
             zone.HeaterVT1 = zone.Value;
 
-            z5 += zone.HeaterPowerOffset;
-            if (z5 > zone.HeaterMax) {
-                z5 = zone.HeaterMax;
+            powerAsDouble += zone.HeaterPowerOffset;
+            if (powerAsDouble > zone.HeaterMax) {
+                powerAsDouble = zone.HeaterMax;
             }
 
-            zone.SetHeaterPower(Bytes.LimitToByte(z5));
-            return Bytes.LimitToByte(z5);
+            zone.SetHeaterPower(Bytes.LimitToByte(powerAsDouble));
+            return Bytes.LimitToByte(powerAsDouble);
         }
 
 

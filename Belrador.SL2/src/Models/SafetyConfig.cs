@@ -59,7 +59,7 @@ namespace Belrador.SL2.Models
             double maxTemperature,
             double minRiseRate = 2.0,
             int maxFaultCount = 5,
-            int maxRiseRateFaultCount = 40,
+            int maxRiseRateFaultCount = DEFAULT_MAX_RISE_RATE_FAIL_COUNT,
             double maxRiseRateDelta = 3.75,
             bool verboseDebugOutput = false,
             bool verboseLogging = true,

@@ -212,11 +212,11 @@ namespace Belrador.SL2.Controllers.TemperatureZones
     {
       if (absoluteWindow < 0.0) { throw new ArgumentOutOfRangeException(nameof(absoluteWindow)); }
 
-      var _Min = Setpoint - absoluteWindow;
-      var _Max = Setpoint + absoluteWindow;
+      var min = Setpoint - absoluteWindow;
+      var max = Setpoint + absoluteWindow;
 
-      _Range.SetMin(_Min);
-      _Range.SetMax(_Max);
+      _Range.SetMin(min);
+      _Range.SetMax(max);
 
       // Throws if the built range fails validation, for instance when min exceeds max in the
       // overload below.

@@ -100,7 +100,7 @@ namespace Belrador.SL2.ViewModels.Base
         {
             if (IsDesignTime)
             {
-                // At design time a fresh item is returned for board 1 and nothing is looked up.
+                // At design time a fresh item with a variance of 1 is returned and nothing is looked up.
                 return new TemperatureZoneItem(EventAggregator, name, 1);
             }
 
